@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class NGUICameraManager : MonoBehaviour {
+	void Start(){
+		Camera.main.orthographicSize = 6;
+	}
+}
