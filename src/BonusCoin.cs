@@ -18,7 +18,7 @@ public class BonusCoin : MonoBehaviour {
 		if (isHover) {
 			return;
 		}
-		if (FriendManager.isBadFriend || GameStateManager.CurrentGameState != GameState.Room) {
+		if (FriendManager.isBadFriend || GameStateManager.CurrentGameState != GameStateManager.CurrentGameStates.Room) {
 			return;
 		}
 

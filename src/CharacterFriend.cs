@@ -79,7 +79,7 @@ public class CharacterFriend : Character
 	
 	public override void OnExit()
 	{
-		SoundManager.Instance.PlaySE((int)SEIndex.SE_DOOR_KNOCK);
+		SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.ExitDoor);
 		
 		// Only unwelcome visitors pay the bonus, 5 coins, when they are driven out.
 		if (FriendManager.isBadFriend) {
@@ -110,7 +110,7 @@ public class CharacterFriend : Character
 					// four leave 0.
 					lifeBarGauge.value = 1.0f - (float)tapCount / (float)getOutTapNumber;
 					animator.SetTrigger("Hit");
-					SoundManager.Instance.PlaySE((int)SEIndex.SE_BLOW);
+					SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.AttackBadFriend);
 				}
 				else
 				{

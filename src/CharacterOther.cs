@@ -51,7 +51,7 @@ public class CharacterOther : Character
 	
 	public override void OnExit()
 	{	
-		SoundManager.Instance.PlaySE((int)SEIndex.SE_DOOR_KNOCK);
+		SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.ExitDoor);
 		
 		FriendManager.isBadFriend = false;
 		

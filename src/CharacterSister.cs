@@ -63,7 +63,7 @@ public class CharacterSister : Character
 
             while (true)
             {
-                if (GameStateManager.CurrentGameState != GameStateManager.CurrentGameStates.Play)
+                if (GameStateManager.CurrentGameState != GameStateManager.CurrentGameStates.Room)
                 {
                     SitDown();
                     // Until the first Play cycle, sitDownInterval is still 0, so this loop
@@ -101,7 +101,7 @@ public class CharacterSister : Character
     /// </summary>
     public override void MoveAround()
     {
-        if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Play)
+        if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
         {
             // moveSpeed is reloaded from param here because MoveStop zeroes it.
             moveSpeed = param.speed;
@@ -198,7 +198,7 @@ public class CharacterSister : Character
         // FriendManager.isBadFriend is set.
         if (!RoomOwnUIManager.isActive 
             && !FriendManager.isBadFriend
-            && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Play 
+            && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room 
             && Input.GetMouseButtonDown(0))
         {
             OnTalk();
@@ -249,7 +249,7 @@ public class CharacterSister : Character
 
     void Update()
     {
-        if (isMoving && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Play)
+        if (isMoving && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
         {
             // Move
             controller.move(moveDirection * Time.deltaTime);
@@ -399,7 +399,7 @@ public class CharacterSister : Character
 
     private void SitDown()
     {
-        if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Play)
+        if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
         {
             MoveStop();
             isSitting = true;

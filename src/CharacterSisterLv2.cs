@@ -57,7 +57,7 @@ public class CharacterSisterLv2 : Character
 
         while (true)
         {
-            if (GameStateManager.CurrentGameState != GameStateManager.CurrentGameStates.Play)
+            if (GameStateManager.CurrentGameState != GameStateManager.CurrentGameStates.Room)
             {
                 SitDown();
                 // Until the first Play cycle, sitDownInterval is 0, so this re-checks once per
@@ -91,7 +91,7 @@ public class CharacterSisterLv2 : Character
     /// </summary>
     public override void MoveAround()
     {
-        if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Play)
+        if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
         {
             // moveSpeed is reloaded here because MoveStop zeroes it.
             moveSpeed = param.speed;
@@ -180,7 +180,7 @@ public class CharacterSisterLv2 : Character
     {
         if (!RoomOwnUIManager.isActive
             && !FriendManager.isBadFriend
-            && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Play
+            && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room
             && Input.GetMouseButtonDown(0))
         {
             OnTalk();
@@ -229,7 +229,7 @@ public class CharacterSisterLv2 : Character
 
     void Update()
     {
-        if (isMoving && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Play)
+        if (isMoving && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
         {
             // Move
             controller.move(moveDirection * Time.deltaTime);
@@ -382,7 +382,7 @@ public class CharacterSisterLv2 : Character
 
     private void SitDown()
     {
-        if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Play)
+        if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
         {
             MoveStop();
             isSitting = true;

@@ -48,7 +48,7 @@ public class CharacterSisterLv6 : Character {
 		// single frame.
 		while(true) {
 
-			if(GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Free){
+			if(GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room){
 				GetIntervalTime();
 				yield return new WaitForSeconds(sitDownInterval);
 
@@ -68,7 +68,7 @@ public class CharacterSisterLv6 : Character {
 
 	public override void MoveAround()
 	{
-		if(GameStateManager.CurrentGameState != GameStateManager.CurrentGameStates.Free) return;
+		if(GameStateManager.CurrentGameState != GameStateManager.CurrentGameStates.Room) return;
 
 		moveSpeed = param.speed;
 
@@ -166,7 +166,7 @@ public class CharacterSisterLv6 : Character {
 	/// </summary>
 	void OnHover()
 	{
-		if(!RoomOwnUIManager.isActive && !FriendManager.isBadFriend && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Free)
+		if(!RoomOwnUIManager.isActive && !FriendManager.isBadFriend && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
 		{
 			if(Input.GetMouseButtonDown(0))
 			{
@@ -226,7 +226,7 @@ public class CharacterSisterLv6 : Character {
 
 	void Update()
 	{
-		if(isMoving && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Free)
+		if(isMoving && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
 		{
 			controller.move(moveDirection * Time.deltaTime);
 
@@ -376,7 +376,7 @@ public class CharacterSisterLv6 : Character {
 	// 座る動き
 	void SitDown()
 	{
-		if(GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Free)
+		if(GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
 		{
 			MoveStop();
 			isSitting = true;

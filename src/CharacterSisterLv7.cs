@@ -54,7 +54,7 @@ public class CharacterSisterLv7 : Character {
 		// never called from here, so isMoving stays false in this loop.
 		while(true) {
 
-			if(GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Free){
+			if(GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room){
 				GetIntervalTime();
 				Lie();
 				yield return new WaitForSeconds(sitDownTime);
@@ -80,7 +80,7 @@ public class CharacterSisterLv7 : Character {
 
 	public override void MoveAround()
 	{
-		if(GameStateManager.CurrentGameState != GameStateManager.CurrentGameStates.Free) return;
+		if(GameStateManager.CurrentGameState != GameStateManager.CurrentGameStates.Room) return;
 
 		moveSpeed = param.speed;
 
@@ -167,7 +167,7 @@ public class CharacterSisterLv7 : Character {
 
 	void OnHover()
 	{
-		if(!RoomOwnUIManager.isActive && !FriendManager.isBadFriend && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Free)
+		if(!RoomOwnUIManager.isActive && !FriendManager.isBadFriend && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
 		{
 			if(Input.GetMouseButtonDown(0))
 			{
@@ -222,7 +222,7 @@ public class CharacterSisterLv7 : Character {
 	{
 		// Unlike Lv6 the pose is not chosen from velocity here, so walking keeps whatever clip the
 		// last pose call set.
-		if(isMoving && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Free)
+		if(isMoving && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
 		{
 			controller.move(moveDirection * Time.deltaTime);
 

@@ -59,7 +59,7 @@ public class CharacterSisterLv8 : Character
             GetIntervalTime();
             yield return new WaitForSeconds(sitDownInterval);
 
-            if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.MainGame)
+            if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
             {
                 // About half the rounds sit and half stand; outside MainGame no pose is set, but
                 // the wait and MoveAround below still run.
@@ -83,7 +83,7 @@ public class CharacterSisterLv8 : Character
     
     public override void MoveAround()
     {
-        if(GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.MainGame)
+        if(GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
         {
             // Speed comes from param each time, restoring the zero that MoveStop leaves in
             // moveSpeed.
@@ -167,7 +167,7 @@ public class CharacterSisterLv8 : Character
     public override void OnExit()
     {
         CharacterManager.Instance.OnExit();
-        SoundManager.Instance.PlaySE((int)SEID.chair);
+        SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.ExitDoor);
         RoomManager.DoorOpen();
         gameObject.SetActive(false);
     }
@@ -177,7 +177,7 @@ public class CharacterSisterLv8 : Character
  
         // Taps count only when the room-owner UI is closed, the friend is not flagged bad, and the
         // game is in MainGame.
-        if (RoomOwnUIManager.isActive == false && !FriendManager.isBadFriend && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.MainGame)
+        if (RoomOwnUIManager.isActive == false && !FriendManager.isBadFriend && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
         {
             if (Input.GetMouseButtonDown(0))
             {
@@ -199,7 +199,7 @@ public class CharacterSisterLv8 : Character
         }
         else
         {
-            SoundManager.Instance.PlaySE((int)SEID.button_2);
+            SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.TouchSon);
         }
     }
 
@@ -233,7 +233,7 @@ public class CharacterSisterLv8 : Character
 
     private void Update()
     {
-        if (isMoving && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.MainGame)
+        if (isMoving && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
         {
             // Movement is applied first and clamped after, so one frame may overshoot before being
             // pulled back to the edge.
@@ -387,7 +387,7 @@ public class CharacterSisterLv8 : Character
 
     private void SitDown()
     {
-        if(GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.MainGame) 
+        if(GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room) 
         {
             MoveStop();
             isSitting = true;

@@ -263,7 +263,7 @@ public class Debugger : MonoBehaviour
                 
                 // The edit pages are only offered while the game state is Waiting; delete and
                 // close stay available in every state.
-                if(GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Waiting)
+                if(GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
                 {
 
 
@@ -639,7 +639,7 @@ public class Debugger : MonoBehaviour
                 if (GUILayout.Button("Debug Menu", GetSmallButtonSize()))
                 {
                     // Outside Waiting and Finished, the button does nothing.
-                    if(GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Waiting||
+                    if(GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room||
 					   GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Finished)
                    {
 						// Every close path turns input and the room menu buttons back on, so these

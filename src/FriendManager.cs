@@ -195,7 +195,7 @@ public class FriendManager : Manager
         isBadFriend = false;
 
         // 最終入室時間を保存
-        SaveDataManager.SetLastExitTime();
+        SaveDataManager.CommonData.SetLastExitTime();
 
         RoomUIManager.SetAllMenuButtonActive(true);
 

@@ -101,13 +101,13 @@ public class GameStateManager : Manager
     {
         // Input is turned off for the whole fade so taps cannot land while panels swap behind the
         // black fade.
-        Input.enable = false;
+        InputManager.inputEnable = false;
         yield return StartCoroutine(FadeOut());
 		SwitchPanel();
 		// The room is set up while the screen is fully faded, so the rebuild is hidden.
 		RoomSetActive();
 		yield return StartCoroutine(FadeIn());
-        Input.enable = true;
+        InputManager.inputEnable = true;
 	}
 
     //FadeOut完了後のRoomの表示

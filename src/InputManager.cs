@@ -12,7 +12,7 @@ public class InputManager : MonoBehaviour {
 
 	void Update () {
 
-		if(GameStateManager.CurrentGameState == GameStateManager.GameState.GameStart){
+		if(GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room){
 			if (Input.touchCount > 0) {
 				touchPoint = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 				OnHover();

@@ -114,7 +114,7 @@ public class Item : MonoBehaviour {
                 {
                     int slotId = transform.parent.GetComponent<ItemSlot>().itemSlotId;
                     RoomUIManager.Instance.ShowOwnItemWindow(slotId);
-                    SoundManager.Instance.PlaySE(SoundManager.SEs.DragItem);
+                    SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.ButtonClick);
                 }
                 else
                 {

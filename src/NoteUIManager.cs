@@ -116,7 +116,7 @@ public class NoteUIManager : GameUIManager {
 	IEnumerator Fade () { 
 		
 		// Input stays off for the whole fade so no second tab change can start midway.
-		Input.enable = false;
+		InputManager.inputEnable = false;
 		yield return StartCoroutine(FadeOut());
 
 		SwitchPanel ();
@@ -124,7 +124,7 @@ public class NoteUIManager : GameUIManager {
 		yield return StartCoroutine(FadeIn());
 
 
-		Input.enable = true ;
+		InputManager.inputEnable = true ;
 		
 	} 
 

@@ -39,32 +39,32 @@ public class PointIcon : MonoBehaviour {
 		{
 			if(exp.GetType() == typeof(BasicExp))
 			{
-				collectUI = RoomUIManager.Instance.uiPrressBars[(int)PressBarsType.Basic].transform;
+				collectUI = RoomUIManager.Instance.uiPrressBars[(int)RoomUIManager.UIProgressBars.Level].transform;
 				expText.text = System.Convert.ToString(exp.GetExp());
 			}
 			else if(exp.GetType() == typeof(CreativityExp))
 			{
-				collectUI = RoomUIManager.Instance.uiPrressBars[(int)PressBarsType.Creative].transform;
+				collectUI = RoomUIManager.Instance.uiPrressBars[(int)RoomUIManager.UIProgressBars.Creativity].transform;
 				expText.text = System.Convert.ToString(exp.GetExp());
 			}
 			else if(exp.GetType() == typeof(PhysicalExp))
 			{
-				collectUI = RoomUIManager.Instance.uiPrressBars[(int)PressBarsType.Physical].transform;
+				collectUI = RoomUIManager.Instance.uiPrressBars[(int)RoomUIManager.UIProgressBars.Physical].transform;
 				expText.text = System.Convert.ToString(exp.GetExp());
 			}
 			else if(exp.GetType() == typeof(PoliticExp))
 			{
-				collectUI = RoomUIManager.Instance.uiPrressBars[(int)PressBarsType.Politic].transform;
+				collectUI = RoomUIManager.Instance.uiPrressBars[(int)RoomUIManager.UIProgressBars.Politic].transform;
 				expText.text = System.Convert.ToString(exp.GetExp());
 			}
 			else if(exp.GetType() == typeof(SmartExp))
 			{
-				collectUI = RoomUIManager.Instance.uiPrressBars[(int)PressBarsType.Smart].transform;
+				collectUI = RoomUIManager.Instance.uiPrressBars[(int)RoomUIManager.UIProgressBars.Smart].transform;
 				expText.text = System.Convert.ToString(exp.GetExp());
 			}
 			else if(exp.GetType() == typeof(SocialExp))
 			{
-				collectUI = RoomUIManager.Instance.uiPrressBars[(int)PressBarsType.Social].transform;
+				collectUI = RoomUIManager.Instance.uiPrressBars[(int)RoomUIManager.UIProgressBars.Social].transform;
 				expText.text = System.Convert.ToString(exp.GetExp());
 			}
 		}

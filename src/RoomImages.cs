@@ -15,7 +15,7 @@ public class RoomImages : MonoBehaviour {
 	/// </summary>
 	void OnEnable(){
 	
-		if (GameStateManager.CurrentGameState == GameState.Room) {
+		if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room) {
 
 			//マップ外考慮
 			Character character = CharacterManager.Instance.Son.GetComponent(typeof(Character)) as Character;

@@ -159,7 +159,7 @@ public class RoomUIManager : GameUIManager
         onInitFinished = true;
         // An interstitial only runs once the tutorial is done and the game is in the Game state;
         // the icon ad and review prompt run on every init.
-        if (SaveDataManager.CommonData.GetTutorialFinished() && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Game) {
+        if (SaveDataManager.CommonData.GetTutorialFinished() && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room) {
             AdManager.Instance.ShowInterstitial();
         }
         AdManager.Instance.ShowIconAd();
@@ -593,7 +593,7 @@ public class RoomUIManager : GameUIManager
     private void SoundOn()
     {
         // BGM only starts in the Game or Finished state; other states stay silent after unmuting.
-        if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Game || GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Finished)
+        if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room || GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Finished)
         {
             SoundManager.Instance.PlayBGM(0);
         }

@@ -48,7 +48,7 @@ public class RubbishManager : Manager
     {
         while (true)
         {
-            if (GameStateManager.CurrentGameState == GameStateManager.GameState.GameStart)
+            if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
             {
                 GenerateRubbishes();
             }
@@ -59,7 +59,7 @@ public class RubbishManager : Manager
     //トラッシュ復元
     void RestoreRubbishes()
     {
-        if (GameStateManager.CurrentGameState == GameStateManager.GameState.GameStart)
+        if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
         {
             int[] rubbishes = SaveDataManager.RubbishData.GetGeneratedRubbishes();
             Transform[] rubbishPoints = RoomManager.GetRubbishPoints();

@@ -92,7 +92,7 @@ public class ShopConfirmUIManager : GameUIManager
 		{
 				GameObject parent;
 			
-				if (itemID == GameDataManager.Instance.generateAllRubishItemId && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Game) { 
+				if (itemID == GameDataManager.Instance.generateAllRubishItemId && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room) { 
 						parent = RoomUImng.finishedWindow;
 						NGUITools.SetActive (RoomUImng.finishedWindow, true);
 						NGUITools.SetActive (RoomUImng.confirmWindow, false);

@@ -83,7 +83,7 @@ public class ShopFinishedUIManager : GameUIManager
 						SoundManager.Instance.PlaySE (7);		
 					SaveDataManager.CharacterData.AddCoins (-itemData.price);
 			
-						if (itemID == GameDataManager.Instance.generateAllRubishItemId && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Game) {
+						if (itemID == GameDataManager.Instance.generateAllRubishItemId && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room) {
 								uiLabels [(int)UILabels.Message].text = "不良品出现了。\r\r\r\r\r\r\r\r\r\r" ;
 								// -1 is passed as the last generation time before RubbishManager
 								// re-initialises, so new rubbish appears.

@@ -67,7 +67,7 @@ public class ShopListUIManager : GameUIManager {
 	/// </summary>
 	void Start(){
 		Init();
-		SoundManager.Instance.PlayBGM(SoundManager.BGMs.Shop);
+		SoundManager.Instance.PlayBGM((int)GameDataManager.Sound.BGM.Shop);
 	}
 
 	void OnEnable(){

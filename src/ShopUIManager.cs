@@ -108,7 +108,7 @@ public class ShopUIManager : GameUIManager {
 	/// </summary>
 	void OnEnable(){
 		Init();
-		SoundManager.Instance.PlayBGM(SoundManager.BGMs.Shop);
+		SoundManager.Instance.PlayBGM((int)GameDataManager.Sound.BGM.Shop);
 	}
 
 	/// <summary>

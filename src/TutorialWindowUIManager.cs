@@ -292,7 +292,7 @@ public class TutorialWindowUIManager : GameUIManager {
 		fingerIconObject.SetActive(true);
 		iTween.ScaleTo(fingerIconObject,iTween.Hash("x",1.0f,"y",1.0f,"time",0.5f));
 		//ゲージの位置を取得
-		UIProgressBar fingerPosition = RoomUIManager.Instance.uiPrressBars[(int)RoomUIManager.UIBars.Vocational];
+		UIProgressBar fingerPosition = RoomUIManager.Instance.uiPrressBars[(int)RoomUIManager.UIProgressBars.Creativity];
 		GameObject uiCamera = GameObject.FindWithTag("UICamera");
 		// The gauge's UI-camera position goes through screen space into main-camera world space so
 		// the finger lines up with it.
@@ -309,7 +309,7 @@ public class TutorialWindowUIManager : GameUIManager {
 		for(int i=0;i<3;i ++){
 			foreach (var gauge in RoomUIManager.Instance.uiPrressBars)
 			{
-				if(gauge != RoomUIManager.Instance.uiPrressBars[(int)RoomUIManager.UIBars.Health]){
+				if(gauge != RoomUIManager.Instance.uiPrressBars[(int)RoomUIManager.UIProgressBars.Level]){
 					RoomUIManager.Instance.GaugeAnim(gauge,0.5f);
 				}
 				yield return new WaitForSeconds(0.5f);

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The social skill; its exp is slot CharacterManager.expType.SocialExp.
+/// </summary>
+public class SocialSkill : Skill
+{
+}

@@ -1,0 +1,21 @@
+// Stand-in for UnityEngine.Debug (Unity engine): logs to stderr (stdout is the screen).
+using System;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static bool isDebugBuild { get { return true; } }
+        public static void Log(object message) { Console.Error.WriteLine(message); }
+        public static void Log(object message, Object context) { Log(message); }
+        public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
+        public static void LogWarning(object message, Object context) { LogWarning(message); }
+        public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
+        public static void LogError(object message, Object context) { LogError(message); }
+        public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception); }
+        public static void Assert(bool condition, object message) { if (!condition) LogError("Assertion failed: " + message); }
+        public static void Break() { }
+        public static void DrawLine(Vector3 start, Vector3 end) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+    }
+}

@@ -1,0 +1,34 @@
+// Stand-in for Utage's AdvEngine and SoundManager (novel-game engine): there is no scenario data, so a scenario ends on the next frame.
+using UnityEngine;
+
+namespace Utage
+{
+    public class AdvEngine : MonoBehaviour
+    {
+        float startTime = -1f;
+
+        public string CurrentScenarioLabel { get; private set; }
+
+        public void JumpScenario(string label)
+        {
+            Debug.Log("Utage scenario: " + label);
+            CurrentScenarioLabel = label;
+            startTime = Time.time;
+        }
+
+        public bool IsEndScenario { get { return Time.time > startTime; } }
+    }
+
+    public class SoundManager : MonoBehaviour
+    {
+        float masterVolume = 1f;
+        public float MasterVolume { get { return masterVolume; } set { masterVolume = Mathf.Clamp01(value); } }
+
+        // The scene's one, or a new one.
+        public static SoundManager GetInstance()
+        {
+            SoundManager s = FindObjectOfType<SoundManager>();
+            return s != null ? s : new GameObject("Utage SoundManager").AddComponent<SoundManager>();
+        }
+    }
+}
