@@ -4,7 +4,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { Android, IPhonePlayer }
+    public enum RuntimePlatform { Android }
     public enum SystemLanguage { English, Japanese, Unknown }
 
     public static class Application
@@ -27,12 +27,10 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
 
         public static string loadedLevelName { get { return Player.sceneName; } }
-        public static int loadedLevel { get { return Player.sceneIndex; } }
         /// <summary>The scene loads at the end of the frame.</summary>
         public static void LoadLevel(string name) { Player.pendingLoad = name; }
         public static void LoadLevel(int index) { LoadLevel(Player.SceneName(index)); }
         public static void LoadLevelAsync(string name) { LoadLevel(name); }
-        public static void LoadLevelAsync(int index) { LoadLevel(index); }
 
         public static void Quit() { Player.Quit = true; PlayerPrefs.Save(); }
     }

@@ -26,7 +26,6 @@ namespace UnityEngine
 
         /// <summary>Destroyed at the end of the frame (or once the delay has passed).</summary>
         public static void Destroy(Object obj, float t = 0f) { if (!(obj is null)) Player.DestroyLater(obj, t); }
-        public static void DestroyImmediate(Object obj) { Player.Kill(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             var g = target as GameObject ?? (target as Component)?.gameObject;
@@ -39,15 +38,12 @@ namespace UnityEngine
         {
             return Player.comps.Where(c => type.IsInstanceOfType(c) && !c.destroyed && c.gameObject.activeInHierarchy).ToArray<Object>();
         }
-        public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 
-        public static Object Instantiate(Object original) { return Clone(original, null, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, position, rotation); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, null, null); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, null, null); }
+        public static Object Instantiate(Object original) { return Clone(original, null, null); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }
 
         /// <summary>Fields of every clone are copied first; Awake/OnEnable run afterwards on the active clones.</summary>
-        static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation)
+        static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             if (!(original is GameObject) && !(original is Component))
@@ -65,8 +61,7 @@ namespace UnityEngine
             {
                 var root = CloneTree(src, map, sources);
                 root.name = src.name + "(Clone)";
-                if (parent != null) root.transform.SetParent(parent, false);
-                else root.transform.localPosition = src.transform.position;
+                root.transform.localPosition = src.transform.position;
                 if (position.HasValue) root.transform.position = position.Value;
                 if (rotation.HasValue) root.transform.rotation = rotation.Value;
                 foreach (var c in sources) CopyFields(c, map[c], map);

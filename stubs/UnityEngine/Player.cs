@@ -15,7 +15,7 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Component> comps = new List<Component>();
-        internal static int defer, loading, frame, sceneIndex = -1;
+        internal static int defer, loading, frame;
         internal static string sceneName = "", pendingLoad;
         static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         static readonly List<(Object obj, float time)> destroys = new List<(Object, float)>();
@@ -50,7 +50,6 @@ namespace UnityEngine
             if (i < 0) { Debug.LogError("Scene '" + name + "' couldn't be loaded: it is not registered"); return; }
             foreach (var g in objects.Where(g => g.transform.p == null && !g.keep).ToArray()) Kill(g);
             sceneName = name;
-            sceneIndex = i;
             defer++;
             try { scenes[i].build(); }
             finally { defer--; }
@@ -147,10 +146,10 @@ namespace UnityEngine
             var sb = new StringBuilder("scene " + sceneName + ", state " + GameStateManager.CurrentGameState + "\n");
             foreach (var c in comps)
             {
-                if (!Live(c)) continue;
-                if (c is UILabel l && !string.IsNullOrEmpty(l.text)) sb.Append("label " + c.name + ": " + l.text.Replace("\n", " / ") + "\n");
+                if (!c.gameObject.activeInHierarchy) continue;
+                if (c is UILabel l && l.enabled && !string.IsNullOrEmpty(l.text)) sb.Append("label " + c.name + ": " + l.text.Replace("\n", " / ") + "\n");
                 else if (c is UIButton b) sb.Append("button " + c.name + (b.isEnabled ? "" : " (disabled)") + "\n");
-                else if (c is BoxCollider2D && c.tag == "HoverObject") sb.Append("tap " + c.name + "\n");
+                else if (c is BoxCollider2D x && x.enabled && c.tag == "HoverObject") sb.Append("tap " + c.name + "\n");
             }
             foreach (var s in gui) sb.Append(s + "\n");
             return sb.ToString();
@@ -163,7 +162,6 @@ namespace UnityEngine
             foreach (var g in objects) { g.destroyed = true; foreach (var c in g.comps) c.destroyed = true; }
             objects.Clear(); comps.Clear(); routines.Clear(); destroys.Clear();
             defer = loading = frame = 0;
-            sceneIndex = -1;
             sceneName = "";
             pendingLoad = guiPress = guiPressNext = null;
             touching = touchNext = Quit = false;

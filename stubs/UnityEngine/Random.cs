@@ -3,8 +3,7 @@ namespace UnityEngine
 {
     public static class Random
     {
-        static System.Random rng = new System.Random();
-        public static int seed { set { rng = new System.Random(value); } }
+        static readonly System.Random rng = new System.Random();
         /// <summary>max excluded; returns min when max <= min.</summary>
         public static int Range(int min, int max) { return max > min ? rng.Next(min, max) : min; }
         /// <summary>Both ends included.</summary>

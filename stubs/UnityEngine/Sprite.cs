@@ -6,7 +6,6 @@ namespace UnityEngine
         Texture2D tex;
         public Rect rect { get { return new Rect(0, 0, 100, 100); } }
         public Rect textureRect { get { return rect; } }
-        public float pixelsPerUnit { get { return 100; } }
         public Texture2D texture { get { return tex ?? (tex = new Texture2D(100, 100) { name = name }); } }
     }
 }

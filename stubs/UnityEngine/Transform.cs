@@ -49,6 +49,5 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() { return kids.ToArray().GetEnumerator(); }
 
         public Vector3 InverseTransformPoint(Vector3 position) { return position - this.position; }
-        public Vector3 TransformPoint(Vector3 position) { return this.position + position; }
     }
 }

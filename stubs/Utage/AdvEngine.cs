@@ -1,4 +1,4 @@
-// Stand-in for Utage's AdvEngine and SoundManager (novel-game engine): there is no scenario data, so a scenario ends on the next frame.
+// Stand-in for Utage's AdvEngine and SoundManager (novel-game engine): there is no scenario data, so a scenario just plays for one second.
 using UnityEngine;
 
 namespace Utage
@@ -16,7 +16,7 @@ namespace Utage
             startTime = Time.time;
         }
 
-        public bool IsEndScenario { get { return Time.time > startTime; } }
+        public bool IsEndScenario { get { return Time.time >= startTime + 1f; } }
     }
 
     public class SoundManager : MonoBehaviour
