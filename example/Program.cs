@@ -17,7 +17,7 @@ public static class Program
     {
         Scenes.Register();
         Player.Load("Title");
-        Player.Run(3f);
+        Player.Run(4f);
         Console.WriteLine(Help);
         Console.Write(Player.Screen());
         string line;
