@@ -88,7 +88,7 @@ public static class Program
     }
 
     /// <summary>The first active object (or the n-th, with NAME#n) whose name or path ends with NAME; "(Clone)" may be left out.</summary>
-    static GameObject Find(string name)
+    public static GameObject Find(string name)
     {
         int n = 1, hash = name.LastIndexOf('#');
         if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) name = name.Substring(0, hash);
