@@ -55,6 +55,7 @@ public abstract class Character : MonoBehaviour
     }
 
     public void MoveToDoor(){
+        GetExitPosition ();
         float step = getOutSpeed * Time.deltaTime;
         // MoveTowards never overshoots the target.
         transform.position = Vector3.MoveTowards (transform.position, exitPosition, step);        
