@@ -61,6 +61,8 @@ public class NoteUIManager : GameUIManager {
 
 		// Every Init resets to the SonGrowth tab.
 		CurrentNoteState = CurrentNoteStates.SonGrowth ;
+		SetTitle ();
+		SetShareButton ();
 		
 		OnInitFnished();
 		
@@ -108,6 +110,8 @@ public class NoteUIManager : GameUIManager {
 		// None (4) is out of range for winows and must not be passed.
 		NGUITools.SetActive ( winows[(int)PreviousNoteState] , false );
 		NGUITools.SetActive ( winows[(int)CurrentNoteState] , true );
+		SetTitle ();
+		SetShareButton ();
 
 	}
 
