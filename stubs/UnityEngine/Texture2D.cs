@@ -37,13 +37,14 @@ namespace UnityEngine
             using (var z = new ZLibStream(raw, CompressionLevel.Optimal, true))
                 for (int y = h - 1; y >= 0; y--) // PNG rows run top down, texture rows bottom up
                 {
-                    z.WriteByte(0);
+                    var row = new byte[1 + w * n]; // filter byte 0, then the pixels; written as one block (byte-wise writes are slow)
                     for (int x = 0; x < w; x++)
                     {
                         Color c = P[y * w + x];
-                        z.WriteByte(B(c.r)); z.WriteByte(B(c.g)); z.WriteByte(B(c.b));
-                        if (n == 4) z.WriteByte(B(c.a));
+                        row[1 + x * n] = B(c.r); row[2 + x * n] = B(c.g); row[3 + x * n] = B(c.b);
+                        if (n == 4) row[4 + x * n] = B(c.a);
                     }
+                    z.Write(row, 0, row.Length);
                 }
             var png = new MemoryStream();
             png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
