@@ -55,13 +55,13 @@ public abstract class Character : MonoBehaviour
     }
 
     public void MoveToDoor(){
-        GetExitPosition ();
         float step = getOutSpeed * Time.deltaTime;
         // MoveTowards never overshoots the target.
         transform.position = Vector3.MoveTowards (transform.position, exitPosition, step);        
     }
 
     protected void MoveToDoorByFrame(){
+        if (isGetOut) GetExitPosition ();
         float distance = Vector3.Distance (exitPosition, transform.position);
 
         if (isGetOut) {
