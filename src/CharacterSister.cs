@@ -49,7 +49,7 @@ public class CharacterSister : Character
 
 
     /// <summary>
-    /// This runs as a coroutine for the object's whole life. Outside Play it only re-sits; in Play
+    /// This runs as a coroutine for the object's whole life. Outside Room it only re-sits; in Room
     /// it does wait, stop, wait, walk.
     /// </summary>
     public IEnumerator Start()
@@ -66,7 +66,7 @@ public class CharacterSister : Character
                 if (GameStateManager.CurrentGameState != GameStateManager.CurrentGameStates.Room)
                 {
                     SitDown();
-                    // Until the first Play cycle, sitDownInterval is still 0, so this loop
+                    // Until the first Room cycle, sitDownInterval is still 0, so this loop
                     // re-checks once per frame.
                     yield return new WaitForSeconds(sitDownInterval);
 
@@ -194,7 +194,7 @@ public class CharacterSister : Character
 
     private void OnHover()
     {
-        // Each click in Play mode reacts only when neither RoomOwnUIManager.isActive nor
+        // Each click in the Room state reacts only when neither RoomOwnUIManager.isActive nor
         // FriendManager.isBadFriend is set.
         if (!RoomOwnUIManager.isActive 
             && !FriendManager.isBadFriend

@@ -60,7 +60,7 @@ public class CharacterSisterLv2 : Character
             if (GameStateManager.CurrentGameState != GameStateManager.CurrentGameStates.Room)
             {
                 SitDown();
-                // Until the first Play cycle, sitDownInterval is 0, so this re-checks once per
+                // Until the first Room cycle, sitDownInterval is 0, so this re-checks once per
                 // frame.
                 yield return new WaitForSeconds(sitDownInterval);
             }

@@ -43,8 +43,8 @@ public class CharacterSisterLv6 : Character {
 	{
 		skeletonAnimation = GetComponentInChildren<SkeletonAnimation>();
 
-		// Runs for the life of the object. Outside the Free state it retries the sit pose every
-		// sitDownInterval seconds, which is 0 until the first Free pass, so that loop waits a
+		// Runs for the life of the object. Outside the Room state it retries the sit pose every
+		// sitDownInterval seconds, which is 0 until the first Room pass, so that loop waits a
 		// single frame.
 		while(true) {
 
@@ -55,7 +55,7 @@ public class CharacterSisterLv6 : Character {
 				SitDownIdle();
 
 				yield return new WaitForSeconds(sitDownTime);
-				// Cleared before MoveAround, which returns early outside Free and then leaves her
+				// Cleared before MoveAround, which returns early outside Room and then leaves her
 				// stopped but not sitting.
 				isSitting = false;
 				MoveAround();
@@ -162,7 +162,7 @@ public class CharacterSisterLv6 : Character {
 
 	/// <summary>
 	/// A click only counts while no own-room UI is open, the friend is not flagged bad and the game
-	/// is in Free.
+	/// is in Room.
 	/// </summary>
 	void OnHover()
 	{

@@ -61,7 +61,7 @@ public class CharacterSisterLv8 : Character
 
             if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
             {
-                // About half the rounds sit and half stand; outside MainGame no pose is set, but
+                // About half the rounds sit and half stand; outside Room no pose is set, but
                 // the wait and MoveAround below still run.
                 if (Random.Range(0.0f, 1.0f) >= 0.5f)
                 {
@@ -176,7 +176,7 @@ public class CharacterSisterLv8 : Character
     {
  
         // Taps count only when the room-owner UI is closed, the friend is not flagged bad, and the
-        // game is in MainGame.
+        // game is in Room.
         if (RoomOwnUIManager.isActive == false && !FriendManager.isBadFriend && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
         {
             if (Input.GetMouseButtonDown(0))

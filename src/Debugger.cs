@@ -261,7 +261,7 @@ public class Debugger : MonoBehaviour
             {
                 DrawBlackScreen();
                 
-                // The edit pages are only offered while the game state is Waiting; delete and
+                // The edit pages are only offered while the game state is Room; delete and
                 // close stay available in every state.
                 if(GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room)
                 {
@@ -638,7 +638,7 @@ public class Debugger : MonoBehaviour
                 
                 if (GUILayout.Button("Debug Menu", GetSmallButtonSize()))
                 {
-                    // Outside Waiting and Finished, the button does nothing.
+                    // Outside Room and Finished, the button does nothing.
                     if(GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room||
 					   GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Finished)
                    {

@@ -157,7 +157,7 @@ public class RoomUIManager : GameUIManager
     protected override void OnInitFnished()
     {
         onInitFinished = true;
-        // An interstitial only runs once the tutorial is done and the game is in the Game state;
+        // An interstitial only runs once the tutorial is done and the game is in the Room state;
         // the icon ad and review prompt run on every init.
         if (SaveDataManager.CommonData.GetTutorialFinished() && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room) {
             AdManager.Instance.ShowInterstitial();
@@ -592,7 +592,7 @@ public class RoomUIManager : GameUIManager
 
     private void SoundOn()
     {
-        // BGM only starts in the Game or Finished state; other states stay silent after unmuting.
+        // BGM only starts in the Room or Finished state; other states stay silent after unmuting.
         if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room || GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Finished)
         {
             SoundManager.Instance.PlayBGM(0);

@@ -96,7 +96,7 @@ namespace SaveDataManager
             return PlayerPrefs.HasKey(Key[(int)key]) ? long.Parse(PlayerPrefs.GetString(Key[(int)key])) : 0;
         }
 
-        // ticks を省略すると現在時刻
+        // ticks が null なら現在時刻
         internal static void SetTicks(eKey key, long? ticks)
         {
             PlayerPrefs.SetString(Key[(int)key], (ticks ?? DateTime.Now.Ticks).ToString());
