@@ -5,7 +5,7 @@ public enum FingerHoverPhase { Enter, Exit }
 
 public class FingerHoverEvent
 {
-	public FingerHoverPhase Phase;
-	public object Finger;
-	public GameObject Selection;
+    public FingerHoverPhase Phase;
+    public object Finger;
+    public GameObject Selection;
 }

@@ -5,15 +5,15 @@ using System.Text.Json;
 
 public static class Language
 {
-	static Dictionary<string, string> texts;
+    static Dictionary<string, string> texts;
 
-	public static string Get(string key)
-	{
-		if (texts == null)
-		{
-			string path = Path.Combine(System.AppContext.BaseDirectory, "Resources", "Language.json");
-			texts = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path));
-		}
-		return texts.TryGetValue(key, out string text) ? text : key;
-	}
+    public static string Get(string key)
+    {
+        if (texts == null)
+        {
+            string path = Path.Combine(System.AppContext.BaseDirectory, "Resources", "Language.json");
+            texts = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path));
+        }
+        return texts.TryGetValue(key, out string text) ? text : key;
+    }
 }

@@ -33,7 +33,7 @@ public static class NGUITools
     }
 }
 
-public class RealTime : MonoBehaviour
+public static class RealTime
 {
     public static float deltaTime { get { return Time.deltaTime; } }
 }

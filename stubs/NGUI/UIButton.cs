@@ -24,20 +24,18 @@ public class EventDelegate
     public MonoBehaviour target;
     public string methodName;
 
-    public EventDelegate() { }
     public EventDelegate(MonoBehaviour target, string methodName) { this.target = target; this.methodName = methodName; }
 
     // Calls the target's parameterless method of that name (public or not, also from a base class).
-    public bool Execute()
+    public void Execute()
     {
-        if (target == null || string.IsNullOrEmpty(methodName)) return false;
+        if (target == null || string.IsNullOrEmpty(methodName)) return;
         for (Type t = target.GetType(); t != null; t = t.BaseType)
         {
             MethodInfo m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-            if (m != null) { m.Invoke(m.IsStatic ? null : target, null); return true; }
+            if (m != null) { m.Invoke(m.IsStatic ? null : target, null); return; }
         }
         Debug.LogError("EventDelegate: no method " + methodName + " on " + target.GetType().Name);
-        return false;
     }
 
     public static void Execute(List<EventDelegate> list)

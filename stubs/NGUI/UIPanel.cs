@@ -17,7 +17,7 @@ public class UIRoot : MonoBehaviour
     public int manualHeight = 720;
 }
 
-public class UIDrawCall : MonoBehaviour
+public static class UIDrawCall
 {
-    public enum Clipping { None, TextureMask, SoftClip, ConstrainButDontClip }
+    public enum Clipping { None }
 }

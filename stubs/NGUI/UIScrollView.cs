@@ -1,12 +1,9 @@
-// Stand-in for NGUI's UIScrollView, UICenterOnChild, SpringPanel and UIGrid: content moved and laid out by position only.
+// Stand-in for NGUI's UIScrollView, UICenterOnChild, SpringPanel and UIGrid: horizontal content moved and laid out by position only.
 using System;
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
 {
-    public enum Movement { Horizontal, Vertical, Unrestricted }
-    public Movement movement = Movement.Horizontal;
-
     Vector3 mStart;
     bool mHasStart;
 
@@ -24,14 +21,11 @@ public class UIScrollView : MonoBehaviour
         transform.localPosition = mStart;
     }
 
-    // A drag moves the content along its movement, then a UICenterOnChild below centres the nearest child.
+    // A drag moves the content sideways, then a UICenterOnChild below centres the nearest child.
     void OnDrag(Vector2 delta)
     {
         Remember();
-        Vector3 p = transform.localPosition;
-        if (movement != Movement.Vertical) p.x += delta.x;
-        if (movement != Movement.Horizontal) p.y += delta.y;
-        transform.localPosition = p;
+        transform.localPosition += new Vector3(delta.x, 0f, 0f);
         UICenterOnChild c = GetComponentInChildren<UICenterOnChild>();
         if (c != null && c.enabled) c.Recenter();
     }
@@ -41,10 +35,6 @@ public class UICenterOnChild : MonoBehaviour
 {
     public delegate void OnCenterCallback(GameObject centeredObject);
     public OnCenterCallback onCenter;
-    public float springStrength = 8f;
-
-    GameObject mCentered;
-    public GameObject centeredObject { get { return mCentered; } }
 
     UIScrollView FindView()
     {
@@ -73,20 +63,13 @@ public class UICenterOnChild : MonoBehaviour
         if (best != null) CenterOn(best);
     }
 
-    // Springs the scroll view so that target sits in its middle, then reports it through onCenter.
+    // Springs the scroll view sideways so that target sits in its middle, then reports it through onCenter.
     public void CenterOn(Transform target)
     {
         UIScrollView sv = FindView();
         if (sv != null && target != null)
-        {
-            Vector3 off = target.position - sv.viewCenter;
-            if (sv.movement == UIScrollView.Movement.Horizontal) off.y = 0f;
-            if (sv.movement == UIScrollView.Movement.Vertical) off.x = 0f;
-            off.z = 0f;
-            SpringPanel.Begin(sv.gameObject, sv.transform.localPosition - off, springStrength);
-        }
-        mCentered = target != null ? target.gameObject : null;
-        if (onCenter != null) onCenter(mCentered);
+            SpringPanel.Begin(sv.gameObject, sv.transform.localPosition - new Vector3(target.position.x - sv.viewCenter.x, 0f, 0f), 8f);
+        if (onCenter != null) onCenter(target != null ? target.gameObject : null);
     }
 }
 
@@ -117,25 +100,11 @@ public class SpringPanel : MonoBehaviour
 
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal, Vertical }
-    public Arrangement arrangement = Arrangement.Horizontal;
-    public int maxPerLine;
-    public float cellWidth = 200f;
-    public float cellHeight = 200f;
-    public bool hideInactive = true;
-
-    // Lays the children out in cells, in child order, starting a new line after maxPerLine (0: one line).
+    // Lays the active children out in one row of 200-unit cells, in child order.
     public void Reposition()
     {
-        int x = 0, y = 0;
+        int x = 0;
         foreach (Transform t in transform)
-        {
-            if (hideInactive && !t.gameObject.activeSelf) continue;
-            float z = t.localPosition.z;
-            t.localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(cellWidth * x, -cellHeight * y, z)
-                : new Vector3(cellWidth * y, -cellHeight * x, z);
-            if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
-        }
+            if (t.gameObject.activeSelf) t.localPosition = new Vector3(200f * x++, 0f, t.localPosition.z);
     }
 }

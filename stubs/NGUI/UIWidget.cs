@@ -6,9 +6,6 @@ public class UIWidget : MonoBehaviour
     public Color color = Color.white;
     public int width = 100;
     public int height = 100;
-    public int depth;
-
-    public float alpha { get { return color.a; } set { color.a = Mathf.Clamp01(value); } }
 
     // Sizes the widget to its image; a widget without an image keeps its size.
     public virtual void MakePixelPerfect() { }

@@ -5,30 +5,25 @@ using UnityEngine;
 
 namespace Prime31
 {
-	public class IAPProduct
-	{
-	}
+    public class IAPProduct { }
 
-	public static class IAP
-	{
-		// Only tests set this: when true a purchase answers paid.
-		public static bool testPays;
+    public static class IAP
+    {
+        /// <summary>Only tests set this: when true a purchase answers paid.</summary>
+        public static bool testPays;
 
-		public static void init(string androidPublicKey)
-		{
-			Debug.Log("IAP.init " + androidPublicKey);
-		}
+        public static void init(string androidPublicKey) { Debug.Log("IAP.init " + androidPublicKey); }
 
-		public static void requestProductData(string[] iosProductIdentifiers, string[] androidSkus, Action<List<IAPProduct>> completionHandler)
-		{
-			Debug.Log("IAP.requestProductData " + string.Join(",", androidSkus ?? new string[0]));
-			completionHandler(new List<IAPProduct>());
-		}
+        public static void requestProductData(string[] iosProductIdentifiers, string[] androidSkus, Action<List<IAPProduct>> completionHandler)
+        {
+            Debug.Log("IAP.requestProductData " + string.Join(",", androidSkus ?? new string[0]));
+            completionHandler(new List<IAPProduct>());
+        }
 
-		public static void purchaseConsumableProduct(string productId, Action<bool, string> completionHandler)
-		{
-			Debug.Log("IAP.purchaseConsumableProduct " + productId + " paid: " + testPays);
-			completionHandler(testPays, testPays ? null : "not paid");
-		}
-	}
+        public static void purchaseConsumableProduct(string productId, Action<bool, string> completionHandler)
+        {
+            Debug.Log("IAP.purchaseConsumableProduct " + productId + " paid: " + testPays);
+            completionHandler(testPays, testPays ? null : "not paid");
+        }
+    }
 }

@@ -3,10 +3,10 @@ using System;
 
 namespace Prime31
 {
-	public static class TwitterManager
-	{
-		public static event Action<bool> tweetSheetCompletedEvent;
-		public static event Action<object> requestDidFinishEvent;
-		public static event Action<string> requestDidFailEvent;
-	}
+    public static class TwitterManager
+    {
+        public static event Action<bool> tweetSheetCompletedEvent;
+        public static event Action<object> requestDidFinishEvent;
+        public static event Action<string> requestDidFailEvent;
+    }
 }

@@ -5,11 +5,11 @@ using UnityEngine;
 
 namespace Prime31
 {
-	public static class Utils
-	{
-		public static void logObject(object obj)
-		{
-			Debug.Log(obj is IEnumerable list && !(obj is string) ? "[" + string.Join(", ", list.Cast<object>()) + "]" : obj);
-		}
-	}
+    public static class Utils
+    {
+        public static void logObject(object obj)
+        {
+            Debug.Log(obj is IEnumerable list && !(obj is string) ? "[" + string.Join(", ", list.Cast<object>()) + "]" : obj);
+        }
+    }
 }

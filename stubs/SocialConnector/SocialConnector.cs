@@ -3,8 +3,5 @@ using UnityEngine;
 
 public static class SocialConnector
 {
-	public static void Share(string text, string url, string textureUrl)
-	{
-		Debug.Log("SocialConnector.Share " + text + " " + url + " " + textureUrl);
-	}
+    public static void Share(string text, string url, string textureUrl) { Debug.Log("SocialConnector.Share " + text + " " + url + " " + textureUrl); }
 }

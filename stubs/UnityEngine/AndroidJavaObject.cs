@@ -5,10 +5,10 @@ namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
-        protected readonly string className;
-        public AndroidJavaObject(string className, params object[] args) { this.className = className; Log("new", args); }
+        readonly string className;
+        public AndroidJavaObject(string className) { this.className = className; Log("new", null); }
         AndroidJavaObject(string className, bool standIn) { this.className = className; }
-        protected void Log(string what, object[] args)
+        void Log(string what, object[] args)
         {
             UnityEngine.Debug.Log("AndroidJava " + className + "." + what + "(" + string.Join(", ", args ?? new object[0]) + ")");
         }

@@ -7,20 +7,13 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public float speed = 1f;
-        Dictionary<int, KeyValuePair<string, float>> states;
-        internal HashSet<string> triggers;
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
-        {
-            if (states == null) states = new Dictionary<int, KeyValuePair<string, float>>();
-            float t = float.IsNegativeInfinity(normalizedTime) ? 0 : normalizedTime;
-            states[layer < 0 ? 0 : layer] = new KeyValuePair<string, float>(stateName, Time.time - t);
-        }
+        readonly Dictionary<int, (string name, float start)> states = new Dictionary<int, (string, float)>();
+        readonly HashSet<string> triggers = new HashSet<string>();
+        public void Play(string stateName, int layer = 0) { states[layer] = (stateName, Time.time); }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            KeyValuePair<string, float> s;
-            if (states == null || !states.TryGetValue(layerIndex, out s)) return new AnimatorStateInfo();
-            return new AnimatorStateInfo { name = s.Key, normalizedTime = Time.time - s.Value };
+            return states.TryGetValue(layerIndex, out var s) ? new AnimatorStateInfo { name = s.name, normalizedTime = Time.time - s.start } : new AnimatorStateInfo();
         }
-        public void SetTrigger(string name) { (triggers ?? (triggers = new HashSet<string>())).Add(name); }
+        public void SetTrigger(string name) { triggers.Add(name); }
     }
 }

@@ -14,12 +14,8 @@ namespace UnityEngine
         {
             get
             {
-                switch (CultureInfo.CurrentCulture.TwoLetterISOLanguageName)
-                {
-                    case "ja": return SystemLanguage.Japanese;
-                    case "en": return SystemLanguage.English;
-                    default: return SystemLanguage.Unknown;
-                }
+                string code = CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
+                return code == "ja" ? SystemLanguage.Japanese : code == "en" ? SystemLanguage.English : SystemLanguage.Unknown;
             }
         }
         /// <summary>save/ under the working folder (made on first use).</summary>

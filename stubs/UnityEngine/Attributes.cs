@@ -1,4 +1,4 @@
-// Stand-in for the UnityEngine script attributes and SendMessageOptions (Unity engine).
+// Stand-in for the UnityEngine script attributes (Unity engine): SerializeField, RequireComponent, AddComponentMenu, ExecuteInEditMode.
 using System;
 
 namespace UnityEngine
@@ -21,6 +21,4 @@ namespace UnityEngine
     }
 
     public sealed class ExecuteInEditMode : Attribute { }
-
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 }

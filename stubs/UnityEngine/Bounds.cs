@@ -1,9 +1,8 @@
-// Stand-in for UnityEngine.Bounds (Unity engine): axis-aligned box value.
+// Stand-in for UnityEngine.Bounds (Unity engine): the size of an axis-aligned box.
 namespace UnityEngine
 {
     public struct Bounds
     {
-        public Vector3 center, size;
-        public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
+        public Vector3 size;
     }
 }

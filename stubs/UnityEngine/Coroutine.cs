@@ -1,20 +1,18 @@
-// Stand-in for UnityEngine.Coroutine and the yield instructions (Unity engine): YieldInstruction, WaitForSeconds, WaitForEndOfFrame.
+// Stand-in for UnityEngine.Coroutine and the yield instructions WaitForSeconds and WaitForEndOfFrame (Unity engine).
 using System.Collections;
 
 namespace UnityEngine
 {
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForEndOfFrame { }
 
     /// <summary>A running routine; yielding it waits until it ends.</summary>
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator it;

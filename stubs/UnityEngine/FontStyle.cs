@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.FontStyle (Unity engine): text styles.
+// Stand-in for UnityEngine.FontStyle (Unity engine): text styles (src only uses Normal).
 namespace UnityEngine
 {
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+    public enum FontStyle { Normal }
 }

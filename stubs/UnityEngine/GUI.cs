@@ -27,7 +27,7 @@ namespace UnityEngine
         }
 
         /// <summary>Fields are numbered in drawing order each frame; returns what the host typed into this one (Player.TypeGUI).</summary>
-        public static string TextField(string text, int maxLength, params GUILayoutOption[] options)
+        public static string TextField(string text, int maxLength)
         {
             int index = Player.guiField++;
             if (Player.typed.Remove(index, out var typed)) text = typed.Length > maxLength ? typed.Substring(0, maxLength) : typed;

@@ -41,7 +41,6 @@ namespace UnityEngine
             self = value;
             if (scene && !destroyed && Player.defer == 0) Player.SyncTree(this);
         }
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
@@ -56,36 +55,20 @@ namespace UnityEngine
         public T GetComponent<T>() { return comps.OfType<T>().FirstOrDefault(); }
         public Component GetComponent(Type type) { return comps.FirstOrDefault(type.IsInstanceOfType); }
         public T[] GetComponents<T>() { return comps.OfType<T>().ToArray(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        /// <summary>On this object or an active child, depth first.</summary>
+        public T GetComponentInChildren<T>()
         {
-            var list = new List<T>();
-            Collect(this, includeInactive, list);
-            return list.ToArray();
-        }
-        /// <summary>On this object or the nearest parent (active objects only).</summary>
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t != null; t = t.p)
-                if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent<T>() is T found) return found;
+            if (!activeInHierarchy) return default;
+            if (GetComponent<T>() is T found) return found;
+            foreach (var k in transform.kids) if (k.gameObject.GetComponentInChildren<T>() is T inChild) return inChild;
             return default;
-        }
-        static void Collect<T>(GameObject g, bool inactive, List<T> list)
-        {
-            if (!inactive && !g.activeInHierarchy) return;
-            list.AddRange(g.comps.OfType<T>());
-            foreach (var k in g.transform.kids) Collect(k.gameObject, inactive, list);
         }
 
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
-        public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
         public void SendMessage(string methodName) { Player.Send(this, methodName, false, null, true); }
         public void SendMessage(string methodName, object value) { Player.Send(this, methodName, true, value, true); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { Player.Send(this, methodName, true, value, options == SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { Player.Send(this, methodName, false, null, options == SendMessageOptions.RequireReceiver); }
 
         /// <summary>First active object with that name, or whose path ends with that path ("Parent/Child").</summary>
         public static GameObject Find(string name)

@@ -10,7 +10,6 @@ namespace UnityEngine
         public static float Min(float a, float b) { return a < b ? a : b; }
         public static float Ceil(float v) { return (float)Math.Ceiling(v); }
         public static int CeilToInt(float v) { return (int)Math.Ceiling(v); }
-        public static float Floor(float v) { return (float)Math.Floor(v); }
         public static int RoundToInt(float v) { return (int)Math.Round(v); }
     }
 }

@@ -8,8 +8,6 @@ namespace UnityEngine
         /// <summary>Runs the routine at once up to its first yield; it goes on in later frames (see Player.Frame).</summary>
         public Coroutine StartCoroutine(IEnumerator routine) { return Player.StartCo(this, routine); }
         public void StopCoroutine(IEnumerator routine) { Player.StopCo(this, c => c.it == routine); }
-        public void StopCoroutine(Coroutine routine) { Player.StopCo(this, c => c == routine); }
-        public void StopAllCoroutines() { Player.StopCo(this, c => true); }
         public static void print(object message) { Debug.Log(message); }
     }
 }

@@ -10,13 +10,10 @@ namespace UnityEngine
 {
     public class Object
     {
-        static int lastId;
-        readonly int id = ++lastId;
         string objName = "";
         internal bool destroyed;
 
         public virtual string name { get { return objName; } set { objName = value; } }
-        public int GetInstanceID() { return id; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         static bool Dead(Object o) { return o is null || o.destroyed; }
@@ -42,24 +39,18 @@ namespace UnityEngine
         public static Object Instantiate(Object original) { return Clone(original, null, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }
 
-        /// <summary>Fields of every clone are copied first; Awake/OnEnable run afterwards on the active clones.</summary>
+        /// <summary>Clones a GameObject (the only kind src instantiates): fields of every clone are copied first;
+        /// Awake/OnEnable run afterwards on the active clones.</summary>
         static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            if (!(original is GameObject) && !(original is Component))
-            {
-                var copy = (Object)New(original.GetType());
-                map[original] = copy;
-                CopyFields(original, copy, map);
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
-            var src = original as GameObject ?? ((Component)original).gameObject;
+            var src = (GameObject)original;
             var sources = new List<Component>();
+            GameObject root;
             Player.defer++;
             try
             {
-                var root = CloneTree(src, map, sources);
+                root = CloneTree(src, map, sources);
                 root.name = src.name + "(Clone)";
                 root.transform.localPosition = src.transform.position;
                 if (position.HasValue) root.transform.position = position.Value;
@@ -68,7 +59,7 @@ namespace UnityEngine
             }
             finally { Player.defer--; }
             if (Player.defer == 0) foreach (var c in sources) Player.Sync((Component)map[c]);
-            return (Object)map[original];
+            return root;
         }
 
         static GameObject CloneTree(GameObject s, Dictionary<object, object> map, List<Component> sources)
@@ -95,7 +86,7 @@ namespace UnityEngine
             if (src is Behaviour b) ((Behaviour)dst).on = b.on;
             for (var t = src.GetType(); t != typeof(object) && t != typeof(Object) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(Transform); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsNotSerialized && !typeof(Delegate).IsAssignableFrom(f.FieldType) && Copy(f.GetValue(src), map, out var v))
+                    if (!typeof(Delegate).IsAssignableFrom(f.FieldType) && Copy(f.GetValue(src), map, out var v))
                         f.SetValue(dst, v);
         }
 

@@ -46,8 +46,8 @@ namespace UnityEngine
                     if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject || !a.Touches(b)) continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b))) continue;
-                    a.SendMessage("OnTriggerEnter2D", b, SendMessageOptions.DontRequireReceiver);
-                    b.SendMessage("OnTriggerEnter2D", a, SendMessageOptions.DontRequireReceiver);
+                    Player.Send(a.gameObject, "OnTriggerEnter2D", true, b, false);
+                    Player.Send(b.gameObject, "OnTriggerEnter2D", true, a, false);
                 }
             touching = now;
         }

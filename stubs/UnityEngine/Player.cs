@@ -253,7 +253,6 @@ namespace UnityEngine
         internal static void Kill(Object o)
         {
             if (o is null || o.destroyed) return;
-            if (o is Transform t) o = t.gameObject;
             if (o is GameObject g)
             {
                 foreach (var c in g.comps.ToArray()) Drop(c);

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.PlayerPrefs (Unity engine): kept in memory, read from and written to save/prefs.json under the working folder.
+// Stand-in for UnityEngine.PlayerPrefs (Unity engine): ints and strings kept in memory, read from and written to save/prefs.json under the working folder.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -19,19 +19,17 @@ namespace UnityEngine
             {
                 if (data != null) return data;
                 data = new Dictionary<string, object>();
-                if (!persist || !System.IO.File.Exists(File)) return data;
+                if (!System.IO.File.Exists(File)) return data;
                 foreach (var section in JsonDocument.Parse(System.IO.File.ReadAllText(File)).RootElement.EnumerateObject())
                     foreach (var p in section.Value.EnumerateObject())
-                        data[p.Name] = section.Name == "int" ? p.Value.GetInt32() : section.Name == "float" ? p.Value.GetSingle() : (object)p.Value.GetString();
+                        data[p.Name] = section.Name == "int" ? p.Value.GetInt32() : (object)p.Value.GetString();
                 return data;
             }
         }
 
-        public static int GetInt(string key, int defaultValue = 0) { return Data.TryGetValue(key, out var v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { return Data.TryGetValue(key, out var v) && v is float f ? f : defaultValue; }
-        public static string GetString(string key, string defaultValue = "") { return Data.TryGetValue(key, out var v) && v is string s ? s : defaultValue; }
+        public static int GetInt(string key) { return Data.TryGetValue(key, out var v) && v is int i ? i : 0; }
+        public static string GetString(string key) { return Data.TryGetValue(key, out var v) && v is string s ? s : ""; }
         public static void SetInt(string key, int value) { Data[key] = value; }
-        public static void SetFloat(string key, float value) { Data[key] = value; }
         public static void SetString(string key, string value) { Data[key] = value; }
         public static bool HasKey(string key) { return Data.ContainsKey(key); }
         public static void DeleteKey(string key) { Data.Remove(key); }
@@ -44,7 +42,6 @@ namespace UnityEngine
             var sections = new Dictionary<string, Dictionary<string, object>>
             {
                 ["int"] = Data.Where(p => p.Value is int).ToDictionary(p => p.Key, p => p.Value),
-                ["float"] = Data.Where(p => p.Value is float).ToDictionary(p => p.Key, p => p.Value),
                 ["string"] = Data.Where(p => p.Value is string).ToDictionary(p => p.Key, p => p.Value),
             };
             System.IO.File.WriteAllText(File, JsonSerializer.Serialize(sections, new JsonSerializerOptions { WriteIndented = true }));

@@ -7,7 +7,6 @@ namespace UnityEngine
         /// <summary>max excluded; returns min when max <= min.</summary>
         public static int Range(int min, int max) { return max > min ? rng.Next(min, max) : min; }
         /// <summary>Both ends included.</summary>
-        public static float Range(float min, float max) { return min + (max - min) * value; }
-        public static float value { get { return rng.Next(0x1000001) / (float)0x1000000; } }
+        public static float Range(float min, float max) { return min + (max - min) * (rng.Next(0x1000001) / (float)0x1000000); }
     }
 }

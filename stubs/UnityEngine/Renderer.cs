@@ -12,7 +12,7 @@ namespace UnityEngine
             get
             {
                 SpriteRenderer s = this as SpriteRenderer;
-                return new Bounds(transform.position, s != null && s.sprite != null ? new Vector3(1, 1, 0) : Vector3.zero);
+                return new Bounds { size = s != null && s.sprite != null ? new Vector3(1, 1, 0) : Vector3.zero };
             }
         }
     }

@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         /// <summary>The prefab (a GameObject not in the scene) or asset at that path, or null if there is none.</summary>
         public static Object Load(string path) { return ResourcesLoader.Load(path); }
-        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
         public static void UnloadUnusedAssets() { }
     }
 }

@@ -179,7 +179,7 @@ namespace UnityEngine
                 {
                     string path = r.GetString();
                     var tr = (root == null ? null : path == "" ? root.transform : root.transform.Find(path)) ?? throw Error("no object " + path + " in the prefab");
-                    return t == typeof(GameObject) ? tr.gameObject : t == typeof(Transform) ? tr : (object)(tr.GetComponent(t) ?? throw Error(path + " has no " + t.Name));
+                    return t == typeof(GameObject) ? tr.gameObject : t == typeof(Transform) ? tr : (object)(tr.gameObject.GetComponent(t) ?? throw Error(path + " has no " + t.Name));
                 }
                 return Asset(v);
             }

@@ -1,9 +1,8 @@
-// Stand-in for UnityEngine.SpriteRenderer (Unity engine): holds a sprite and its tint.
+// Stand-in for UnityEngine.SpriteRenderer (Unity engine): holds a sprite, nothing is drawn.
 namespace UnityEngine
 {
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
-        public Color color = Color.white;
     }
 }

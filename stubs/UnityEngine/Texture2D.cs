@@ -13,10 +13,9 @@ namespace UnityEngine
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) { w = width; h = height; this.format = format; }
         public int width { get { return w; } }
-        public int height { get { return h; } }
         Color[] P { get { return px ?? (px = new Color[w * h]); } }
         /// <summary>Nothing is rendered, so the screen read is opaque black.</summary>
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
         {
             for (int y = 0; y < (int)source.height; y++)
                 for (int x = 0; x < (int)source.width; x++)

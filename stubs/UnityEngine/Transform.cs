@@ -12,7 +12,7 @@ namespace UnityEngine
 
         public Vector3 localPosition;
         public Vector3 localScale = new Vector3(1f, 1f, 1f);
-        public Quaternion localRotation = Quaternion.identity;
+        public Quaternion localRotation;
 
         public Vector3 position
         {
@@ -24,7 +24,7 @@ namespace UnityEngine
 
         /// <summary>Setting the parent keeps the world position.</summary>
         public Transform parent { get { return p; } set { SetParent(value, true); } }
-        public void SetParent(Transform parent, bool worldPositionStays = true)
+        public void SetParent(Transform parent, bool worldPositionStays)
         {
             var world = position;
             p?.kids.Remove(this);
@@ -36,7 +36,6 @@ namespace UnityEngine
 
         public Transform root { get { return p == null ? this : p.root; } }
         public int childCount { get { return kids.Count; } }
-        public Transform GetChild(int index) { return kids[index]; }
         /// <summary>A child by name, or a descendant by path "A/B" (inactive ones too).</summary>
         public Transform Find(string name)
         {

@@ -21,8 +21,7 @@ namespace Utage
 
     public class SoundManager : MonoBehaviour
     {
-        float masterVolume = 1f;
-        public float MasterVolume { get { return masterVolume; } set { masterVolume = Mathf.Clamp01(value); } }
+        public float MasterVolume { get; set; } = 1f;
 
         // The scene's one, or a new one.
         public static SoundManager GetInstance()

@@ -1,4 +1,4 @@
-// Stand-in for Utage's UguiBackgroundRaycaster: keeps the list of objects registered as background targets.
+// Stand-in for Utage's UguiBackgroundRaycaster (novel-game engine): keeps the list of objects registered as background targets.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -6,10 +6,9 @@ namespace Utage
 {
     public class UguiBackgroundRaycaster : MonoBehaviour
     {
-        List<GameObject> targets = new List<GameObject>();
-        public List<GameObject> Targets { get { return targets; } }
+        public List<GameObject> Targets { get; } = new List<GameObject>();
 
-        public void AddTarget(GameObject go) { if (!targets.Contains(go)) targets.Add(go); }
-        public void RemoveTarget(GameObject go) { targets.Remove(go); }
+        public void AddTarget(GameObject go) { if (!Targets.Contains(go)) Targets.Add(go); }
+        public void RemoveTarget(GameObject go) { Targets.Remove(go); }
     }
 }

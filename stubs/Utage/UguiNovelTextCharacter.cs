@@ -24,7 +24,6 @@ namespace Utage
     public class UguiNovelTextCharacter
     {
         public CharData charData { get; private set; }
-        public Font Font { get; private set; }
         public int FontSize { get; private set; }
         public FontStyle FontStyle { get; private set; }
         public float PositionX { get; set; }
@@ -33,7 +32,7 @@ namespace Utage
 
         public UguiNovelTextCharacter(CharData charData, Font font, int fontSize, FontStyle fontStyle)
         {
-            this.charData = charData; Font = font; FontSize = fontSize; FontStyle = fontStyle;
+            this.charData = charData; FontSize = fontSize; FontStyle = fontStyle;
         }
 
         public bool IsRuby { get { return charData.CustomInfo.IsRuby; } }

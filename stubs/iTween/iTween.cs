@@ -9,14 +9,12 @@ public class iTween : MonoBehaviour
     enum Kind { Move, Scale, Punch, PunchScale }
 
     Kind kind;
-    bool local;
     Vector3[] points;           // move/scale: start, then each point to reach (null for a punch)
     Vector3 amount, applied;    // punch: peak offset, offset applied so far
-    float time, delay, elapsed;
+    float time, elapsed;
     string onComplete;
     GameObject completeTarget;
     object completeParams;
-    bool hasParams;
 
     public static Hashtable Hash(params object[] args)
     {
@@ -34,46 +32,28 @@ public class iTween : MonoBehaviour
 
     static float F(Hashtable h, string key, float def) { return h.Contains(key) ? Convert.ToSingle(h[key]) : def; }
 
-    // Keys in any case: x, y, z, position/scale, amount, path, time, speed, delay, islocal, oncomplete, oncompletetarget, oncompleteparams.
+    // Keys in any case: x, y, path (Vector3[]), time, speed, oncomplete, oncompletetarget, oncompleteparams; easeType is always linear.
     static void Launch(GameObject go, Hashtable args, Kind kind, bool from)
     {
         Hashtable h = new Hashtable(StringComparer.OrdinalIgnoreCase);
         foreach (DictionaryEntry e in args) h[e.Key.ToString()] = e.Value;
         iTween t = go.AddComponent<iTween>();
         t.kind = kind;
-        t.local = h.Contains("islocal") && (bool)h["islocal"];
         t.time = F(h, "time", 1f);
-        t.delay = F(h, "delay", 0f);
         Vector3 cur = t.Get();
-        if (kind == Kind.Punch || kind == Kind.PunchScale)
-        {
-            t.amount = h["amount"] is Vector3 ? (Vector3)h["amount"] : new Vector3(F(h, "x", 0f), F(h, "y", 0f), F(h, "z", 0f));
-        }
+        if (kind == Kind.Punch || kind == Kind.PunchScale) t.amount = new Vector3(F(h, "x", 0f), F(h, "y", 0f), 0f);
         else
         {
-            Vector3 end = cur;
-            object p = h[kind == Kind.Move ? "position" : "scale"];
-            Transform tp = p as Transform;
-            if (tp != null) end = kind == Kind.Scale ? tp.localScale : t.local ? tp.localPosition : tp.position;
-            else if (p is Vector3) end = (Vector3)p;
-            end = new Vector3(F(h, "x", end.x), F(h, "y", end.y), F(h, "z", end.z));
-            object path = h["path"];
-            if (path is Vector3[]) { Vector3[] v = (Vector3[])path; t.points = new Vector3[v.Length + 1]; v.CopyTo(t.points, 1); }
-            else if (path is Transform[])
-            {
-                Transform[] v = (Transform[])path;
-                t.points = new Vector3[v.Length + 1];
-                for (int i = 0; i < v.Length; i++) t.points[i + 1] = t.local ? v[i].localPosition : v[i].position;
-            }
+            Vector3 end = new Vector3(F(h, "x", cur.x), F(h, "y", cur.y), cur.z);
+            Vector3[] path = h["path"] as Vector3[];
+            if (path != null) { t.points = new Vector3[path.Length + 1]; path.CopyTo(t.points, 1); t.points[0] = cur; }
             else t.points = new Vector3[] { from ? end : cur, from ? cur : end };
-            if (path != null) t.points[0] = cur;
             if (from) t.Set(end);
             if (h.Contains("speed")) t.time = Length(t.points) / F(h, "speed", 1f);
         }
         t.onComplete = h["oncomplete"] as string;
         t.completeTarget = h["oncompletetarget"] as GameObject;
         if (t.completeTarget == null) t.completeTarget = go;
-        t.hasParams = h.Contains("oncompleteparams");
         t.completeParams = h["oncompleteparams"];
     }
 
@@ -84,16 +64,11 @@ public class iTween : MonoBehaviour
         return len;
     }
 
-    Vector3 Get()
-    {
-        if (kind == Kind.Scale || kind == Kind.PunchScale) return transform.localScale;
-        return local ? transform.localPosition : transform.position;
-    }
+    Vector3 Get() { return kind == Kind.Scale || kind == Kind.PunchScale ? transform.localScale : transform.position; }
 
     void Set(Vector3 v)
     {
         if (kind == Kind.Scale || kind == Kind.PunchScale) transform.localScale = v;
-        else if (local) transform.localPosition = v;
         else transform.position = v;
     }
 
@@ -112,7 +87,6 @@ public class iTween : MonoBehaviour
 
     void Update()
     {
-        if (delay > 0f) { delay -= Time.deltaTime; return; }
         elapsed += Time.deltaTime;
         float f = time > 0f ? Mathf.Min(1f, elapsed / time) : 1f;
         if (points == null)
@@ -128,7 +102,7 @@ public class iTween : MonoBehaviour
         Destroy(this);
         if (!string.IsNullOrEmpty(onComplete) && completeTarget != null)
         {
-            if (hasParams) completeTarget.SendMessage(onComplete, completeParams);
+            if (completeParams != null) completeTarget.SendMessage(onComplete, completeParams);
             else completeTarget.SendMessage(onComplete);
         }
     }
