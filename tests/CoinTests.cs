@@ -5,13 +5,16 @@ using UnityEngine;
 using Xunit;
 using GS = GameStateManager.CurrentGameStates;
 
-/// <summary>Coins (issue 6): the coin shop behind billing, free coins by sharing.</summary>
+/// <summary>Coins (jobs 12-13): the coin shop behind billing, free coins by sharing.</summary>
 public class CoinTests : GameTest, IDisposable
 {
     static int Coins { get { return CharacterData.GetCurrentCoins(); } }
 
     /// <summary>The screenshots a share wrote to persistentDataPath (save/ under the working folder).</summary>
     static string[] Shots() { return Directory.GetFiles(Application.persistentDataPath, "ImoutoScreenshot*.png"); }
+
+    /// <summary>Starts without screenshots (a run cut short may have left some).</summary>
+    public CoinTests() { Dispose(); }
 
     /// <summary>Removes the screenshots, and the save folder when nothing else is in it.</summary>
     public void Dispose()

@@ -21,7 +21,8 @@ public class EndingTests : GameTest
         Player.Run(seconds);
     }
 
-    /// <summary>Runs until the job's first message shows: her walk to the door takes up to about 6 s.</summary>
+    /// <summary>Runs until the job's first message shows: she walks at 1 unit/s from inside her border to the door
+    /// at (3.2, 0), at most 5 s; up to 8 s are allowed.</summary>
     static void RunUntilJobMessage(int job)
     {
         string line = GameDataManager.CharacterData.GetState(job).messagesText[0];

@@ -21,11 +21,6 @@ public class FriendTests : GameTest
         PlayerPrefs.SetString("LastLifeTime", (DateTime.Now.Ticks - seconds * 10000000L).ToString());
     }
 
-    static int Playing(string clip)
-    {
-        return Find("SoundManager").GetComponents<AudioSource>().Count(s => s.isPlaying && s.clip.name == clip);
-    }
-
     /// <summary>The friend walking to the door in the Door scene.</summary>
     static string Visitor()
     {
@@ -39,6 +34,7 @@ public class FriendTests : GameTest
     public void DoorGameSendsTheVisitorAwayOrLetsItInAndUsesALifeEachTime()
     {
         BootWithFriend(0, 3);
+        Assert.Equal(0, RoomManager.GetFriendPoints()[0].childCount);
         Assert.Contains("button Friend\n", Screen);
         Assert.Contains("label Lives: 3", Screen);
 
@@ -115,6 +111,7 @@ public class FriendTests : GameTest
         BootWithFriend(3);
         Assert.Contains("点击回收经验吧", Screen);
         Click("MessageWindow/Close");
+        Assert.NotNull(Find("LadyLike").GetComponentInChildren<PointIcon>());
         Tap("LadyLike", 2f);
         Assert.Equal(20, CharacterData.GetCurrentExps()[3]);
         Assert.Null(Program.Find("LadyLike"));
@@ -127,6 +124,7 @@ public class FriendTests : GameTest
     {
         BootWithFriend(8, 3);
         Assert.Contains("label MultiMessage: 你好，我是她的同学。", Screen);
+        Assert.True(FriendManager.isBadFriend);
         Click("MessageWindow/Close");
         for (int i = 0; i < 3; i++) Click("Next");
         Assert.Contains("label MultiMessage: 那我先走了，再见！", Screen);
@@ -138,20 +136,6 @@ public class FriendTests : GameTest
         Assert.Equal(5, CommonData.GetBonusCoins());
         Player.Run(1f);
         Assert.Contains("button Friend\n", Screen);
-    }
-
-    [Theory]
-    [InlineData(2)]
-    [InlineData(8)]
-    [InlineData(7)]
-    [InlineData(0)]
-    public void CheckFriendSpawnsABadOneAGoodOneOrNobody(int id)
-    {
-        BootWithFriend(id);
-        Assert.Equal(id == 2 || id == 8, FriendManager.isBadFriend);
-        Assert.Equal(id == 2, Program.Find("BadFriendLifeBar") != null);
-        Assert.Equal(id == 7, Program.Find("point_icon_green") != null);
-        Assert.Equal(id == 0 ? 0 : 1, RoomManager.GetFriendPoints()[0].childCount);
     }
 
     [Fact]

@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -54,4 +57,20 @@ public abstract class GameTest
     }
 
     protected static string Screen { get { return Player.Screen(); } }
+
+    /// <summary>How many of the sound manager's sources are playing this clip.</summary>
+    protected static int Playing(string clip)
+    {
+        return Find("SoundManager").GetComponents<AudioSource>().Count(s => s.isPlaying && s.clip != null && s.clip.name == clip);
+    }
+
+    /// <summary>What the game and the stand-ins log while act runs.</summary>
+    protected static string Logged(Action act)
+    {
+        TextWriter old = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
+        try { act(); } finally { Console.SetError(old); }
+        return log.ToString();
+    }
 }

@@ -13,16 +13,13 @@ public class NoteTests : GameTest
     [Fact]
     public void NoteShowsTheCollectionsAndClearsTheNewBadges()
     {
+        // stage 2 and rubbish 1 newly collected
+        CharacterData.SetCurrentStateID(2);
+        CollectedData.AddCollectedState(1, Key.CollectedSon);
+        CollectedData.AddCollectedState(2, Key.NewCollectedSon);
+        CollectedData.AddCollectedState(1, Key.CollectedRubbish);
+        CollectedData.AddCollectedState(1, Key.NewCollectedRubbish);
         Boot();
-        foreach (Rubbish r in Object.FindObjectsOfType(typeof(Rubbish)))
-        {
-            Player.Tap(r.gameObject);
-            Player.Run(0.1f);
-        }
-        Player.Run(6f);
-        Click("MessageWindow/Close");
-        int[] newRubbish = CollectedData.GetCollectedData(Key.NewCollectedRubbish);
-        Assert.Equal(new[] { 2 }, CollectedData.GetCollectedData(Key.NewCollectedSon));
         Assert.Contains("label NoteNew", Screen);
 
         Click("Note");
@@ -40,15 +37,11 @@ public class NoteTests : GameTest
         Click("RubbishTab");
         Assert.Contains("label NoteTitle: Rubbish\n", Screen);
         Assert.Empty(CollectedData.GetCollectedData(Key.NewCollectedSon));
-        Assert.Equal(newRubbish, CollectedData.GetCollectedData(Key.NewCollectedRubbish));
-        foreach (int id in newRubbish)
-        {
-            NoteItemUIManager icon = Entry("NoteRubbishIcon#" + id);
-            Click("NoteRubbishIcon#" + id);
-            Assert.Equal(icon.uiLabels[0].text, Find("RubbishDetails/ItemName").GetComponent<UILabel>().text);
-            Assert.DoesNotContain(id, CollectedData.GetCollectedData(Key.NewCollectedRubbish));
-            Click("RubbishDetails/Close");
-        }
+        string name = Entry("NoteRubbishIcon#1").uiLabels[0].text;
+        Click("NoteRubbishIcon#1");
+        Assert.Equal(name, Find("RubbishDetails/ItemName").GetComponent<UILabel>().text);
+        Assert.Empty(CollectedData.GetCollectedData(Key.NewCollectedRubbish));
+        Click("RubbishDetails/Close");
         Click("NoteBack");
         Assert.DoesNotContain("label NoteNew", Screen);
     }

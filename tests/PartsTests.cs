@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using SaveDataManager;
 using UnityEngine;
@@ -32,13 +31,7 @@ public class PartsTests : GameTest
 
     static float[] Drawn(UguiNovelTextRubyGroup g, int revealed) { return g.GetDrawRuby(revealed).Where((v, i) => i % 4 == 0).Select(v => v.position.x).ToArray(); }
 
-    static int Logged(string text, Action act)
-    {
-        var (err, log) = (Console.Error, new StringWriter());
-        Console.SetError(log);
-        try { act(); } finally { Console.SetError(err); }
-        return log.ToString().Split(text).Length - 1;
-    }
+    static int Logged(string text, Action act) { return Logged(act).Split(text).Length - 1; }
 
     static GameObject Obj(params Type[] types)
     {
@@ -191,9 +184,12 @@ public class PartsTests : GameTest
     {
         Boot();
         Click("Note");
+        Transform view = Find("SonGrowth/ScrollView").transform;
+        Vector3 at = view.localPosition;
         Click("SonGrowth/Next");
         Assert.Contains("PageNum: 2 / 8", Screen);
-        Player.Drag(Find("SonGrowth/ScrollView"), new Vector2(200f, 0f));
+        Assert.NotEqual(at, view.localPosition);
+        Player.Drag(view.gameObject, new Vector2(200f, 0f));
         Player.Run(0.5f);
         Assert.Contains("PageNum: 1 / 8", Screen);
     }
@@ -237,21 +233,15 @@ public class PartsTests : GameTest
     }
 
     [Fact]
-    public void CutInStarsDrawInTheForeground()
-    {
-        Boot();
-        GameObject cutIn = CharacterManager.Instance.CutIn();
-        Player.Frame();
-        Assert.Equal("Foreground", cutIn.transform.Find("Star(Clone)").GetComponent<Renderer>().sortingLayerName);
-    }
-
-    [Fact]
-    public void CoinSparkDrawsInTheForeground()
+    public void CutInStarsAndCoinSparksDrawInTheForeground()
     {
         CommonData.SetBonusCoins(10);
         Boot();
         Tap("BonusCoin", 0.1f);
         Assert.Equal("Foreground", Find("SparkCoin").GetComponent<Renderer>().sortingLayerName);
+        GameObject cutIn = CharacterManager.Instance.CutIn();
+        Player.Frame();
+        Assert.Equal("Foreground", cutIn.transform.Find("Star(Clone)").GetComponent<Renderer>().sortingLayerName);
     }
 
     [Fact]
@@ -259,7 +249,7 @@ public class PartsTests : GameTest
     {
         Boot();
         Click("Help", 0.1f);
-        Assert.Contains(SoundManager.Instance.GetComponents<AudioSource>(), s => s.isPlaying && s.clip.name == "ButtonClick");
+        Assert.Equal(1, Playing("ButtonClick"));
     }
 
     [Fact]
@@ -293,14 +283,11 @@ public class PartsTests : GameTest
     [Fact]
     public void ShareButtonsFollowTheSavedShare()
     {
-        Boot();
-        Click("Share");
-        Assert.Contains("button Twitter\n", Screen);
-        Assert.DoesNotContain("button Facebook", Screen);
-        Click("FreeCoinWindow/Close");
         CommonData.SetShareTwetter(true);
+        Boot();
         Click("Share");
         Assert.Contains("button Twitter (disabled)", Screen);
         Assert.Equal(Color.gray, Find("TwitterIcon").GetComponent<UISprite>().color);
+        Assert.DoesNotContain("button Facebook", Screen);
     }
 }

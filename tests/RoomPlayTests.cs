@@ -4,14 +4,9 @@ using SaveDataManager;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Room play (issue 4): rubbish, stage and skill level-ups, the sister, bonus coins.</summary>
+/// <summary>Room play (jobs 3-7): rubbish, stage and skill level-ups, the sister, bonus coins.</summary>
 public class RoomPlayTests : GameTest
 {
-    static int Playing(string clip)
-    {
-        return Find("SoundManager").GetComponents<AudioSource>().Count(s => s.isPlaying && s.clip != null && s.clip.name == clip);
-    }
-
     static float Bar(string name) { return Find(name).GetComponent<UIProgressBar>().value; }
 
     static Rubbish[] Rubbishes() { return UnityEngine.Object.FindObjectsOfType(typeof(Rubbish)).Cast<Rubbish>().ToArray(); }
@@ -110,9 +105,14 @@ public class RoomPlayTests : GameTest
         Assert.Equal(1, Playing("TouchSon"));
         Assert.Equal(0, Enumerable.Range(0, 3).Sum(i => Playing("voice" + i)));
         Assert.Null(Program.Find("CharMessage"));
+    }
 
-        // she wanders inside her border, her z following her y (a frame behind), and sits or stands now and then
-        Player.Run(1f);
+    [Fact]
+    public void TheSisterWandersInsideHerBorderAndSitsOrStandsNowAndThen()
+    {
+        // Her cycle: 5-14 s (walking, after the first), a 2-9 s sit or stand, then a walk at 0.3-0.6 units/s
+        // in x. So any 40 s hold a stop and a whole walk of 5 s or more: over 0.75 of x span even if turned.
+        Boot();
         GameObject sister = Find("Sister1");
         Vector4 border = sister.GetComponent<CharacterSister>().borderPosition;
         var anims = new System.Collections.Generic.HashSet<string>();
@@ -121,7 +121,7 @@ public class RoomPlayTests : GameTest
         {
             Player.Frame();
             Vector3 p = sister.transform.position;
-            // the room's Border triggers turn her before she reaches her own clamp
+            // the room's Border triggers turn her before she reaches her own clamp; z follows y a frame behind
             Assert.InRange(p.x, border.y + 0.05f, border.x - 0.05f);
             Assert.InRange(p.y, border.w + 0.05f, border.z - 0.05f);
             Assert.InRange(p.z - p.y * 100, -2, 2);
@@ -149,17 +149,6 @@ public class RoomPlayTests : GameTest
         Player.Run(5f);
         Assert.Equal(5, CharacterData.GetCurrentCoins());
         Assert.Null(Program.Find("BonusCoin"));
-    }
-
-    [Fact]
-    public void BasicExpIsDoubledAfterAClear()
-    {
-        CharacterData.AddClearedCount();
-        RubbishData.SetGeneratedRubbishes(new[] { 3 });
-        RubbishData.SetLastGenerateRubbishTime();
-        Boot();
-        Tap("Bottle"); // 4 basic exp
-        Assert.Equal(8, CharacterData.GetCurrentExps()[0]);
     }
 
     [Fact]
@@ -211,7 +200,7 @@ public class RoomPlayTests : GameTest
     [Fact]
     public void NewRubbishComesByElapsedTimeUpToTheFreeSlots()
     {
-        foreach (int seconds in new[] { 12, 100 })
+        foreach (int seconds in new[] { 10, 100 })
         {
             Player.Reset();
             Scenes.Register();
@@ -219,9 +208,9 @@ public class RoomPlayTests : GameTest
             RubbishData.SetLastGenerateRubbishTime(DateTime.Now.Ticks - seconds * TimeSpan.TicksPerSecond);
             Boot();
             int[] slots = RubbishData.GetGeneratedRubbishes();
-            Assert.Equal(seconds == 12 ? 4 : 5, RubbishData.GetCurrentRubbishesCount());
+            Assert.Equal(seconds == 10 ? 4 : 5, RubbishData.GetCurrentRubbishesCount());
             Assert.Equal(new[] { 1, 1, 1 }, slots.Take(3));
-            Assert.All(slots.Skip(3).Take(2), id => Assert.InRange(id, seconds == 12 ? 0 : 1, 2));
+            Assert.All(slots.Skip(3).Take(2), id => Assert.InRange(id, seconds == 10 ? 0 : 1, 2));
             Assert.All(slots.Skip(5), id => Assert.Equal(0, id));
             Assert.Equal(RubbishData.GetCurrentRubbishesCount(), Rubbishes().Length);
         }

@@ -45,7 +45,7 @@ public class ShopTests : GameTest
         Click("Shop");
         Click("ItemShop");
         Assert.Contains("把道具放置在房间里", Screen);
-        Assert.True(Playing("bgm_shop"));
+        Assert.Equal(1, Playing("bgm_shop"));
         Click("MessageWindow/Close");
         Assert.Equal(new[] { "50", "60", "80", "100", "120" }, Lines("label Price: ").Select(l => l.Substring(13)));
         Assert.Contains("label ItemDetails: [e54793]10[-][000000]每分钟[-][b1549b]『个性』", Screen);
@@ -55,12 +55,12 @@ public class ShopTests : GameTest
         Assert.Contains("label Message: 画架 / 50硬币购买？", Screen);
         Player.Click(Find("ItemShopWindow/ConfirmWindow/Yes"));
         Player.Frame();
-        Assert.True(Playing("BuyItem"));
+        Assert.Equal(1, Playing("BuyItem"));
         Assert.Equal(50, CharacterData.GetCurrentCoins());
         Assert.Equal(new[] { 1 }, ItemData.GetOwnItems());
         Assert.Contains("label Message: 购入了", Screen);
         Assert.Contains("label ItemShopCoins: 50", Screen);
-        Assert.Equal("button Confirm (disabled)", Lines("button Confirm")[0]);
+        Assert.Equal(new[] { " (disabled)", "", "", "", "" }, Lines("button Confirm").Select(l => l.Substring(14)));
     }
 
     [Fact]
@@ -162,18 +162,6 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void OwnedRowsAreDisabled()
-    {
-        ItemData.AddOwnItem(3);
-        ItemData.AddOwnItem(5);
-        ItemData.SetSettableShopItem(true);
-        Boot();
-        Click("Shop");
-        Click("ItemShop");
-        Assert.Equal(new[] { "", "", " (disabled)", "", " (disabled)" }, Lines("button Confirm").Select(l => l.Substring(14)));
-    }
-
-    [Fact]
     public void SwitchesAreDisabledForItemsInOtherSlots()
     {
         foreach (int id in new[] { 1, 2, 3 }) ItemData.AddOwnItem(id);
@@ -209,11 +197,5 @@ public class ShopTests : GameTest
     static string[] Lines(string start)
     {
         return Screen.Split('\n').Where(l => l.StartsWith(start)).ToArray();
-    }
-
-    static bool Playing(string clip)
-    {
-        return UnityEngine.Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>()
-            .Any(s => s.isPlaying && s.clip != null && s.clip.name == clip);
     }
 }

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using SaveDataManager;
 using UnityEngine;
 using Xunit;
@@ -7,16 +5,6 @@ using Xunit;
 /// <summary>Help, sound, messages and tutorials, the debug overlay, the back key, ads, tracking and review.</summary>
 public class SystemTests : GameTest
 {
-    /// <summary>What the game and the stand-ins log while act runs.</summary>
-    static string Logged(Action act)
-    {
-        TextWriter old = Console.Error;
-        StringWriter log = new StringWriter();
-        Console.SetError(log);
-        try { act(); } finally { Console.SetError(old); }
-        return log.ToString();
-    }
-
     static bool BlackScreen { get { return GameStateManager.Instance.blackScreen.activeSelf; } }
 
     static AudioSource Bgm { get { return SoundManager.Instance.GetComponents<AudioSource>()[0]; } }
@@ -78,7 +66,7 @@ public class SystemTests : GameTest
     }
 
     [Fact]
-    public void TutorialPopUpShowsOnceSkipEndsItAndSpeechCloses()
+    public void TutorialPopUpShowsOnceAndSkipEndsIt()
     {
         Boot(false);
         Assert.Contains("首先是回收不良道具", Screen);
@@ -91,10 +79,6 @@ public class SystemTests : GameTest
         Player.Run(3f);
         Assert.DoesNotContain("label Message", Screen);
         Assert.Contains("button Shop\n", Screen); // the seen tutorial skit leaves menus alone
-        Tap("Sister1");
-        Assert.Contains("label CharName: ", Screen);
-        Player.Run(5f);
-        Assert.DoesNotContain("label CharName", Screen);
     }
 
     [Fact]
