@@ -274,6 +274,9 @@ public class PartsTests : GameTest
         Click("Coin");
         Assert.Contains("button FreeCoins\n", Screen);
         Click("CoinWindow/Close");
+        Click("Coin");
+        Assert.Contains("button FreeCoins\n", Screen);
+        Click("CoinWindow/Close");
         Click("Shop");
         Click("ShopListCoin");
         Assert.Contains("label CoinWindowCoins", Screen);
