@@ -71,6 +71,39 @@ public class FriendTests : GameTest
         Assert.True(Program.Find(visitor) != null);
     }
 
+    /// <summary>Plays door games at stage 3 (the boy friend comes 79 times in 100) until he is the one drawn.</summary>
+    static void DrawBoyFriend()
+    {
+        CharacterData.SetCurrentStateID(3);
+        for (int i = 0; i < 30; i++)
+        {
+            CommonData.SetCurrentLife(3);
+            Player.Load("Door");
+            Player.Run(1f);
+            Click("Start", 2f);
+            if (Visitor() == "BoyFriend") return;
+        }
+        Assert.Fail("the boy friend was never drawn");
+    }
+
+    [Fact]
+    public void BoyFriendAtTheDoorLeavesOrComesInWithoutErrors()
+    {
+        foreach (bool tap in new[] { false, true })
+        {
+            string log = Logged(() =>
+            {
+                DrawBoyFriend();
+                if (tap) Click("Door", 3f); else Player.Run(4f);
+                Assert.Contains(tap ? "来玩了" : "坏朋友回去了！", Screen);
+                Assert.Equal(tap ? 8 : 0, CommonData.GetComingFriend());
+                Click("Back");
+            });
+            Assert.DoesNotContain("Exception", log);
+            Assert.DoesNotContain("Error", log);
+        }
+    }
+
     [Fact]
     public void BadFriendTakesFourHitsThenWalksOutLeavingFiveCoins()
     {
