@@ -103,6 +103,7 @@ public class AdManager : MonoBehaviour {
         GameObject[] objs = GameObject.FindGameObjectsWithTag("AdManager");
         if(objs.Length > 1) {
             Destroy(this.gameObject);
+            return;
         }else{
             DontDestroyOnLoad(this.gameObject);
         }

@@ -135,7 +135,7 @@ public class SystemTests : GameTest
     public void AdsTrackingAndReviewRunAtStart()
     {
         string log = Logged(() => Boot());
-        Assert.Contains("i-mobile registerFullScreen", log);
+        Assert.Equal(1, log.Split("i-mobile registerFullScreen").Length - 1);
         Assert.Contains("BannerView.LoadAd", log);
         Assert.Contains("Flurry session", log);
         Assert.Contains("i-mobile show imobile-interstitial", log);
