@@ -75,6 +75,8 @@ public class MiniGameManager : Manager
             currentLife = MaxLifes;
         }
         SaveDataManager.CommonData.SetCurrentLife(currentLife);
+        if (addLife > 0)
+            SaveDataManager.CommonData.SetLastLifeTime();
 
         //hide door open buton
         MiniGameUIManager.HideDoorOpenButton();

@@ -197,6 +197,15 @@ public class FriendTests : GameTest
             Click("Start", 8f);
             Assert.Equal(0, CommonData.GetCurrentLife());
         }
+        // a life recovered by the time is counted once, however often the door is opened
+        LifeUsedSecondsAgo(3600);
+        for (int round = 0; round < 2; round++)
+        {
+            Player.Load("Door");
+            Player.Run(1f);
+            Assert.Equal(1, CommonData.GetCurrentLife());
+        }
+        CommonData.SetCurrentLife(0);
         LifeUsedSecondsAgo(600);
         BootWithFriend(0);
         Assert.Contains("button Friend (disabled)", Screen);
