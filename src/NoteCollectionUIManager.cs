@@ -50,11 +50,10 @@ public class NoteCollectionUIManager : GameUIManager {
 
 	public override void Init(){
 
-		items.Clear ();
 		int num = 0;
-		// Children are only built when the grid is empty, so re-enabling keeps the existing
-		// entries and their indices.
-		if (uiGrid.transform.childCount == 0) {
+		// The rows destroy themselves on disable and OnDisable forgets them, so every enable builds
+		// them anew, even while a same-frame re-enable still finds the old rows under the grid.
+		if (items.Count == 0) {
 			foreach (string name in itemAssetNames) {
 				GameObject obj = NGUITools.AddChild (uiGrid, itemObject);
 				NoteItemUIManager itemUI = obj.GetComponent<NoteItemUIManager> ();
@@ -66,7 +65,6 @@ public class NoteCollectionUIManager : GameUIManager {
 				num += 1;
 			}
 
-			// itemCount stays at its previous value when the grid already had children.
 			itemCount = items.Count;
 			uiGrid.GetComponent<UIGrid> ().Reposition ();
 		} 
@@ -92,10 +90,14 @@ public class NoteCollectionUIManager : GameUIManager {
 
 
 	/// <summary>
-	/// Init runs on every enable, so items is cleared and rebuilt here each time.
+	/// Init runs on every enable, so items is cleared on disable and rebuilt here each time.
 	/// </summary>
 	void OnEnable(){
 		Init ();
+	}
+
+	void OnDisable(){
+		items.Clear ();
 	}
 
 	void Start () {

@@ -22,9 +22,9 @@ public class NoteRubbishCollectionUIManager : NoteCollectionUIManager {
 
 	public override void Init (){
 		
-		items.Clear ();
-
-		if (uiGrid.transform.childCount == 0) {
+		// OnDisable forgets the pages as it destroys them, so a same-frame re-enable builds anew
+		// while the old pages still wait under the grid.
+		if (items.Count == 0) {
 
 			// Rounds up, e.g. 7 entries give 2 pages with one entry on the last.
 			int pageCounts = Mathf.CeilToInt(itemAssetNames.Length / (float) perPage);
@@ -72,7 +72,7 @@ public class NoteRubbishCollectionUIManager : NoteCollectionUIManager {
 			// Here itemCount counts pages, not entries.
 			itemCount = pageCounts;
 
-		} // end of if childCount == 0 
+		} // end of if items.Count == 0 
 		
 		OnInitFnished ();
 		

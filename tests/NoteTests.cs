@@ -73,6 +73,14 @@ public class NoteTests : GameTest
         Assert.False(Player.Click(Find("Previous")));
         rubbish.PreviousItem();
         Assert.Equal(0, rubbish.currentIndex);
+
+        // the open tab chosen again is shut and opened in one frame: its pages and rows are built anew
+        Click("RubbishTab");
+        Assert.Equal(2, rubbish.items.Count);
+        Click("SonGrowthTab");
+        Click("SonGrowthTab");
+        Assert.Equal(8, note.winows[0].GetComponent<NoteCollectionUIManager>().items.Count);
+        Assert.DoesNotContain("Exception", Logged(() => Click("Next")));
     }
 
     [Fact]
