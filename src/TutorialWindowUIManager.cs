@@ -252,8 +252,8 @@ public class TutorialWindowUIManager : GameUIManager {
 		//指アイコンアニメーション
 		GameObject itemFingerIcon = GameDataManager.Tutorial.GetFingerIcon("finger_icon");
 		Transform[] itemArray = RoomManager.GetItemPoints();
-		// The condition has no dependence on i, but the flag is set inside the loop, so the
-		// message and icon appear only for the first point.
+		// The condition has no dependence on i; the flag is set inside the loop, so the message
+		// and icon appear only for the first point.
 		for(int i = 0;i<itemArray.Length;i++){
 			if(itemArray.Length > 0 && !itemExpCheck && settableItems.Length > 0){
 				string message = "知道吗？有\n３个商品的话超级棒的呢。\r\r\r\r\r";
@@ -269,6 +269,7 @@ public class TutorialWindowUIManager : GameUIManager {
                 fingerIcons.Add(fingerIconObject.transform);
 				//チュートリアルを完了したサイン
 				SaveDataManager.ItemData.SetCollectCompleteItemExp(true);
+				itemExpCheck = true;
 				// After 5 seconds the icons are removed and the exp gauge tutorial follows.
 				StartCoroutine(DestroyMoreSettableFingerIcon(true));
                 //トラッキング

@@ -109,6 +109,8 @@ public class ShopTests : GameTest
         Assert.InRange(DateTime.Now.Ticks - ItemData.GetLastCollectItemTime()[0], 0, 10 * Second);
         Assert.Null(Find("Easel").GetComponentInChildren<PointIcon>());
         Assert.Contains("知道吗？有", Screen);
+        Assert.NotNull(Program.Find("finger_icon"));
+        Assert.Null(Program.Find("finger_icon#2"));
         Player.Run(5f);
         Assert.Contains("道具的经验值有很多种。", Screen);
     }
