@@ -65,7 +65,7 @@ public class CharacterSister : Character
             {
                 if (GameStateManager.CurrentGameState != GameStateManager.CurrentGameStates.Room)
                 {
-                    SitDown();
+                    SitDownIdle();
                     // Until the first Room cycle, sitDownInterval is still 0, so this loop
                     // re-checks once per frame.
                     yield return new WaitForSeconds(sitDownInterval);
@@ -271,12 +271,12 @@ public class CharacterSister : Character
             if (currentPos.y >= borderPosition.z)
             {
                 ChangeDirection(new Vector2(1, -1));
-                transform.position = new Vector2(currentPos.x, borderPosition.z);
+                transform.position = new Vector2(transform.position.x, borderPosition.z);
             }
             if (currentPos.y <= borderPosition.w)
             {
                 ChangeDirection(new Vector2(1, -1));
-                transform.position = new Vector2(currentPos.x, borderPosition.w);
+                transform.position = new Vector2(transform.position.x, borderPosition.w);
             }
 
             // Set Animation
@@ -447,7 +447,7 @@ public class CharacterSister : Character
             MoveStop();
             isSitting = true;
 
-            if (animationState != AnimationState.SitdownIdle)
+            if (animationState != AnimationState.StandFrontLeft)
             {
                 Reset();
                 transform.localScale = new Vector3(1, 1, 1);

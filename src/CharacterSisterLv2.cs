@@ -59,7 +59,7 @@ public class CharacterSisterLv2 : Character
         {
             if (GameStateManager.CurrentGameState != GameStateManager.CurrentGameStates.Room)
             {
-                SitDown();
+                SitDownIdle();
                 // Until the first Room cycle, sitDownInterval is 0, so this re-checks once per
                 // frame.
                 yield return new WaitForSeconds(sitDownInterval);
@@ -251,12 +251,12 @@ public class CharacterSisterLv2 : Character
             if (currentPos.y >= borderPosition.z)
             {
                 ChangeDirection(new Vector2(1, -1));
-                transform.position = new Vector2(currentPos.x, borderPosition.z);
+                transform.position = new Vector2(transform.position.x, borderPosition.z);
             }
             if (currentPos.y <= borderPosition.w)
             {
                 ChangeDirection(new Vector2(1, -1));
-                transform.position = new Vector2(currentPos.x, borderPosition.w);
+                transform.position = new Vector2(transform.position.x, borderPosition.w);
             }
 
             // Set Animation
@@ -433,7 +433,7 @@ public class CharacterSisterLv2 : Character
             MoveStop();
             isSitting = true;
 
-            if (animationState != AnimationState.SitdownIdle)
+            if (animationState != AnimationState.StandFrontLeft)
             {
                 Reset();
                 transform.localScale = new Vector3(1, 1, 1);

@@ -280,12 +280,12 @@ public class CharacterSisterLv3 : Character
                 if (currentPos.y >= borderPosition.z)
                 {
                     ChangeDirection(new Vector2(1f, -1f));
-                    transform.position = new Vector2(currentPos.x, borderPosition.z);
+                    transform.position = new Vector2(transform.position.x, borderPosition.z);
                 }
                 if (currentPos.y <= borderPosition.w)
                 {
                     ChangeDirection(new Vector2(1f, -1f));
-                    transform.position = new Vector2(currentPos.x, borderPosition.w);
+                    transform.position = new Vector2(transform.position.x, borderPosition.w);
                 }
 
                 // Zero velocity counts as right and back, so a stalled controller shows the

@@ -246,12 +246,12 @@ public class CharacterSisterLv4 : Character
                 if (currentPos.y >= borderPosition.z)
                 {
                     ChangeDirection(new Vector2(1f, -1f));
-                    transform.position = new Vector2(currentPos.x, borderPosition.z);
+                    transform.position = new Vector2(transform.position.x, borderPosition.z);
                 }
                 if (currentPos.y <= borderPosition.w)
                 {
                     ChangeDirection(new Vector2(1f, -1f));
-                    transform.position = new Vector2(currentPos.x, borderPosition.w);
+                    transform.position = new Vector2(transform.position.x, borderPosition.w);
                 }
 
                 // A zero velocity component counts as right or back.

@@ -60,7 +60,7 @@ public class CharacterSisterLv6 : Character {
 				isSitting = false;
 				MoveAround();
 			}else{
-				SitDown();
+				SitDownIdle();
 				yield return new WaitForSeconds(sitDownInterval);
 			}
 		}
@@ -346,7 +346,7 @@ public class CharacterSisterLv6 : Character {
 			{
 				//アニメーションのリセット
 				Reset();
-				transform.localScale = new Vector3(-1.0f, 1.0f, 1.0f);
+				transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 				skeletonAnimation.state.SetAnimation(0, "WalkLeft", true);
 				skeletonAnimation.loop = true;
 				skeletonAnimation.timeScale = 1.0f;
@@ -364,7 +364,7 @@ public class CharacterSisterLv6 : Character {
 			{
 				//アニメーションのリセット
 				Reset();
-				transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+				transform.localScale = new Vector3(-1.0f, 1.0f, 1.0f);
 				skeletonAnimation.state.SetAnimation(0, "WalkLeft", true);
 				skeletonAnimation.loop = true;
 				skeletonAnimation.timeScale = 1.0f;
