@@ -58,7 +58,7 @@ public static class Debug
 			return;
 		}
 		
-		UnityEngine.Debug.LogWarning(message, context);
+		UnityEngine.Debug.LogError(message, context);
 	}
 
 	public static void LogError(System.Object message)
@@ -68,7 +68,7 @@ public static class Debug
 			return;
 		}
 		
-		UnityEngine.Debug.LogWarning(message);
+		UnityEngine.Debug.LogError(message);
 	}
 
 	public static void LogWarning(System.Object message, UnityEngine.Object context)
