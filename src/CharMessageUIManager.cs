@@ -18,6 +18,7 @@ public class CharMessageUIManager : GameUIManager {
 	private bool isAnimPlay = false;
 
 	public int waitSecondForCloseWindow = 5;
+	IEnumerator closeTimer;
 
 	/// <summary>
 	/// Indexed by the UILabels enum, with Message at 0 and Name at 1.
@@ -121,8 +122,11 @@ public class CharMessageUIManager : GameUIManager {
 		Instance.messageText = msg;
 		Instance.Init ();
 
-		// Each call starts a separate close timer, and timers from earlier calls keep running.
-		StartCoroutine(CloseWindowBySecond());
+		// A new message restarts the close timer, so an earlier one cannot close it early.
+		if (closeTimer != null)
+			StopCoroutine(closeTimer);
+		closeTimer = CloseWindowBySecond();
+		StartCoroutine(closeTimer);
 	}
 
 	IEnumerator CloseWindowBySecond()

@@ -18,6 +18,7 @@ public class MessageUIManager : GameUIManager {
 	private bool isAnimPlay = false;
 
 	public int waitSecondForCloseWindow = 5;
+	IEnumerator closeTimer;
 
 	/// <summary>
 	/// Both arrays are indexed by their enums and are filled by MessageUIRegister in Awake.
@@ -137,11 +138,15 @@ public class MessageUIManager : GameUIManager {
 		Instance.messageText = msg;
 		Instance.Init ();
 
+		// An earlier message's close timer is stopped so it cannot close this one.
+		if (closeTimer != null)
+			StopCoroutine(closeTimer);
 		// Only the window without a close button closes on its own. With the button shown, it
 		// stays until SetDisable.
 		if (btnDisable)
 		{
-			StartCoroutine(CloseWindowBySecond());
+			closeTimer = CloseWindowBySecond();
+			StartCoroutine(closeTimer);
 		}
 	}
 

@@ -265,8 +265,11 @@ public class RoomUIManager : GameUIManager
                 yield return new WaitForSeconds(1);
             }
             NGUITools.SetActive(timeLabel.gameObject, false);
-            // After the countdown ends, this adds any recovered life and re-enables the button.
+            // After the countdown ends, this adds any recovered life and re-enables the button,
+            // which stays off in the Finished state as Init left it.
             SetFriendButton();
+            if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Finished)
+                SetShopButtonActive(false);
         }
     }
 

@@ -105,7 +105,7 @@ public class ShopConfirmUIManager : GameUIManager
 				finishedUIMng.itemID = itemID;
 			
 				// The dialog grows from 1% scale over 0.25 seconds.
-				iTween.ScaleFrom (gameObject, iTween.Hash ("x", 0.01f, "y", 0.01f, "time", 0.25f));
+				iTween.ScaleFrom (parent, iTween.Hash ("x", 0.01f, "y", 0.01f, "time", 0.25f));
 				// The purchase is applied inside finishedUIMng.Init, after this dialog has been
 				// closed.
 				finishedUIMng.Init ();
