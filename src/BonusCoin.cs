@@ -55,7 +55,7 @@ public class BonusCoin : MonoBehaviour {
 	{
 		// Plays one sound per coin, 0.1 seconds apart; 30 coins play for about 3 seconds.
 		for(int i=0; i<bonusCoin; i++){
-			SoundManager.Instance.PlaySE(3);
+			SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.CollectCoin);
 			yield return new WaitForSeconds(0.1f);
 		}
 	}

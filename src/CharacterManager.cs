@@ -529,7 +529,7 @@ public class CharacterManager : Manager {
         if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room
             || GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Finished)
         {
-            SoundManager.Instance.PlayBGM(0);
+            SoundManager.Instance.PlayBGM((int)GameDataManager.Sound.BGM.Room);
         }
 
 
@@ -556,7 +556,7 @@ public class CharacterManager : Manager {
 		star.transform.localPosition = new Vector3(0, 400, 0);
 
 		SoundManager.Instance.StopBGM();
-		SoundManager.Instance.PlayMusic(0); //0:cutin
+		SoundManager.Instance.PlayMusic((int)GameDataManager.Sound.Music.LevelUp); //0:cutin
 
 		return cutIn;
 	}

@@ -188,7 +188,7 @@ public class CharacterSister : Character
         // Deactivation comes last, so the manager and the sound run while the object is still
         // active.
         CharacterManager.Instance.OnExit();
-        SoundManager.Instance.PlaySE(9);
+        SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.ExitDoor);
         gameObject.SetActive(false);
     }
 
@@ -216,7 +216,7 @@ public class CharacterSister : Character
         }
         else
         {
-            SoundManager.Instance.PlaySE(8);
+            SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.TouchSon);
         }
     }
 

@@ -171,7 +171,7 @@ public class CharacterSisterLv2 : Character
     public override void OnExit()
     {
         CharacterManager.Instance.OnExit();
-        SoundManager.Instance.PlaySE(9);
+        SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.ExitDoor);
         // Deactivation comes last, so the callbacks run while the object is still active.
         gameObject.SetActive(false);
     }
@@ -198,7 +198,7 @@ public class CharacterSisterLv2 : Character
         }
         else
         {
-            SoundManager.Instance.PlaySE(8);
+            SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.TouchSon);
         }
     }
 
