@@ -23,7 +23,7 @@ public class CharMessageUIManager : GameUIManager {
 	/// <summary>
 	/// Indexed by the UILabels enum, with Message at 0 and Name at 1.
 	/// </summary>
-	public UILabel[] uiLabels = new UILabel[2];
+	public UILabel[] uiLabels = new UILabel[(int)UILabels.None];
 
 	protected static CharMessageUIManager instance;
 
