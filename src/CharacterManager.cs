@@ -343,31 +343,30 @@ public class CharacterManager : Manager {
 
 		foreach(int childState in childStates)
         {
-            int tmp = 0;
-            State tmpState = GameDataManager.CharacterData.GetState(childState);
+            int i = 0;
+            State nextState = GameDataManager.CharacterData.GetState(childState);
             // One flag per requirement. Requirements beyond the six exp types stay false, so such
             // a state can never match.
-            Boolean[] checkExps = new Boolean[tmpState.requireExps.Count];
-            foreach (expType skillType in Enum.GetValues(typeof(expType)))
+            Boolean[] checkExps = new Boolean[nextState.requireExps.Count];
+            foreach (expType type in Enum.GetValues(typeof(expType)))
             {
-                if (skillType == expType.None)
+                if (type == expType.None)
                 {
                     break;
                 }
 
                 // 各expをチェック
-                if (tmp < tmpState.requireExps.Count && userCurrentExps[tmp] >= tmpState.requireExps[tmp].GetExp())
+                if (i < nextState.requireExps.Count && userCurrentExps[i] >= nextState.requireExps[i].GetExp())
                 {
-                    checkExps[tmp] = true;
+                    checkExps[i] = true;
                 }
 
-                tmp++;
+                i++;
             }
 
             // No false flag means every requirement is met. An empty requirement list also
             // matches.
-            int index = Array.IndexOf(checkExps, false);
-            if ( index < 0 )
+            if ( Array.IndexOf(checkExps, false) < 0 )
             {
                 return childState;
             }
@@ -387,14 +386,14 @@ public class CharacterManager : Manager {
         foreach (int childState in state.childStates)
         {
             int i = 0;
-            State tmpState = GameDataManager.CharacterData.GetState(childState);
-            foreach (expType skillType in Enum.GetValues(typeof(expType)))
+            State nextState = GameDataManager.CharacterData.GetState(childState);
+            foreach (expType type in Enum.GetValues(typeof(expType)))
             {
                 // Basicをチェック
-                if (skillType == expType.BasicExp && i < tmpState.requireExps.Count)
+                if (type == expType.BasicExp && i < nextState.requireExps.Count)
                 {
                     // Current Exps of me is larger than exps of child state
-                    if (userCurrentExps[i] >= tmpState.requireExps[i].GetExp())
+                    if (userCurrentExps[i] >= nextState.requireExps[i].GetExp())
                     {
                         TrackEventManager.Instance.LevelUp(childState, "Basic");
                         return childState;
@@ -420,8 +419,7 @@ public class CharacterManager : Manager {
     {
         // The result is indexed by skill order from GameDataManager. This lines up with skillType
         // only if that list is ordered the same way.
-        int iLen = GameDataManager.SkillData.GetSkills().Count;
-        bool[] tmpSkillLevelUp = new bool[iLen];
+        bool[] tmpSkillLevelUp = new bool[GameDataManager.SkillData.GetSkills().Count];
         int[] skillExps = SaveDataManager.CharacterData.GetCurrentExps();
 
         int i = 0;
