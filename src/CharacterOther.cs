@@ -33,15 +33,15 @@ public class CharacterOther : Character
 	{
 		animator.SetTrigger("GetOut");
 		
-		Vector3 startPos = Vector3.zero;
+		Vector3 exitPos = Vector3.zero;
 		// The visitor walks to the last exit point listed, or to the origin if there is none.
 		var exitPoints = RoomManager.GetExitPoints();
-		foreach(var exitPos in exitPoints)
+		foreach(var exitPoint in exitPoints)
 		{
-			startPos = exitPos.position;
+			exitPos = exitPoint.position;
 		}
 		// iTween calls OnExit by name when the 1.5 s move ends.
-		iTween.MoveTo(gameObject, iTween.Hash("x", startPos.x, "y", startPos.y, "time", 1.5f, "easeType", iTween.EaseType.linear, "oncomplete", "OnExit"));
+		iTween.MoveTo(gameObject, iTween.Hash("x", exitPos.x, "y", exitPos.y, "time", 1.5f, "easeType", iTween.EaseType.linear, "oncomplete", "OnExit"));
 	}
 	
 	public override void MoveStop()
