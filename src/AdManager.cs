@@ -169,11 +169,11 @@ public class AdManager : MonoBehaviour {
     {
         // Wall classes and the activity are fetched on every call instead of cached. Each call
         // also counts as one "more games" tap for tracking.
-        AndroidJavaClass adManager = new AndroidJavaClass("com.amoad.amoadsdk.unity.WallPlugin");
+        AndroidJavaClass wallPlugin = new AndroidJavaClass("com.amoad.amoadsdk.unity.WallPlugin");
         AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
-        adManager.CallStatic("showWall", jo);
+        wallPlugin.CallStatic("showWall", activity);
 
         // ボタンのクリック回数をトラッキングする
         TrackEventManager.Instance.ShowMoreGames();
