@@ -190,7 +190,7 @@ public class CharacterSisterLv3 : Character
     public override void OnExit()
     {
         CharacterManager.Instance.OnExit();
-        SoundManager.Instance.PlaySE(9);
+        SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.ExitDoor);
         gameObject.SetActive(false);
     }
 
@@ -230,7 +230,7 @@ public class CharacterSisterLv3 : Character
         }
         else
         {
-            SoundManager.Instance.PlaySE(8);
+            SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.TouchSon);
         }
     }
 

@@ -160,7 +160,7 @@ public class CharacterSisterLv4 : Character
     public override void OnExit()
     {
         CharacterManager.Instance.OnExit();
-        SoundManager.Instance.PlaySE(9);
+        SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.ExitDoor);
         gameObject.SetActive(false);
     }
 
@@ -197,7 +197,7 @@ public class CharacterSisterLv4 : Character
         }
         else
         {
-            SoundManager.Instance.PlaySE(8);
+            SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.TouchSon);
         }
     }
 

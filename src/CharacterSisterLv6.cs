@@ -155,7 +155,7 @@ public class CharacterSisterLv6 : Character {
 		CharacterManager.Instance.OnExit();
 
 		// 退室SE
-		SoundManager.Instance.PlaySE(9);
+		SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.ExitDoor);
 
 		gameObject.SetActive(false);
 	}
@@ -189,7 +189,7 @@ public class CharacterSisterLv6 : Character {
 		else
 		{
 			// ボタンSE
-			SoundManager.Instance.PlaySE(8);
+			SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.TouchSon);
 		}
 	}
 

@@ -160,7 +160,7 @@ public class CharacterSisterLv7 : Character {
 		CharacterManager.Instance.OnExit();
 
 		// 退室SE
-		SoundManager.Instance.PlaySE(9);
+		SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.ExitDoor);
 
 		gameObject.SetActive(false);
 	}
@@ -188,7 +188,7 @@ public class CharacterSisterLv7 : Character {
 		else
 		{
 			// ボタンSE
-			SoundManager.Instance.PlaySE(8);
+			SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.TouchSon);
 		}
 	}
 
