@@ -81,15 +81,15 @@ public class CharacterSisterLv6 : Character {
 			plusOrMinus = 1;
 		}
 
-		float heading = Random.Range(0.5f, 1.0f);
-		heading *= plusOrMinus;
+		float headingX = Random.Range(0.5f, 1.0f);
+		headingX *= plusOrMinus;
 
-		float heading2 = Random.Range(0.5f, 1.0f);
-		heading2 *= plusOrMinus;
+		float headingY = Random.Range(0.5f, 1.0f);
+		headingY *= plusOrMinus;
 
 		// Each axis gets between half and the full param.speed, e.g. speed 2 with headings 0.6 and
 		// 0.9 gives (1.2, 1.8).
-		moveDirection = new Vector2(heading*moveSpeed, heading2*moveSpeed);
+		moveDirection = new Vector2(headingX*moveSpeed, headingY*moveSpeed);
 
 		isMoving = true;
 	}
@@ -108,16 +108,16 @@ public class CharacterSisterLv6 : Character {
 
 		// Stays at the origin when there are no exit points; with several, the last one in the
 		// array wins.
-		Vector2 targetTransform = new Vector2(0.0f, 0.0f);
+		Vector2 targetPosition = new Vector2(0.0f, 0.0f);
 
 		Transform[] exitPointsTransform = RoomManager.GetExitPoints();
 		foreach (Transform point in exitPointsTransform)
 		{
-			targetTransform = point.position;
+			targetPosition = point.position;
 		}
 
 		// Only the sign of each axis matters here; the actual move is done by iTween below.
-		moveDirection = (Vector2)targetTransform - (Vector2)transform.position;
+		moveDirection = targetPosition - (Vector2)transform.position;
 
 		// キャラクターの向いている方向(左(加算)右(減算)で方向処理しているのだが)
 		if(moveDirection.x >= 0.0f)
@@ -147,7 +147,7 @@ public class CharacterSisterLv6 : Character {
 		}
 
 		// At 1 unit per second; OnExit runs once the move ends and deactivates this object.
-		iTween.MoveTo(gameObject, iTween.Hash("x", targetTransform.x, "y", targetTransform.y, "speed", 1.0f, "easeType", iTween.EaseType.linear, "oncomplete", "OnExit"));
+		iTween.MoveTo(gameObject, iTween.Hash("x", targetPosition.x, "y", targetPosition.y, "speed", 1.0f, "easeType", iTween.EaseType.linear, "oncomplete", "OnExit"));
 	}
 
 	public override void OnExit()

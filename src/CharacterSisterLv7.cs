@@ -91,14 +91,14 @@ public class CharacterSisterLv7 : Character {
 			plusOrMinus = 1;
 		}
 
-		float heading = Random.Range(0.5f, 1.0f);
-		heading *= plusOrMinus;
+		float headingX = Random.Range(0.5f, 1.0f);
+		headingX *= plusOrMinus;
 
-		float heading2 = Random.Range(0.5f, 1.0f);
-		heading2 *= plusOrMinus;
+		float headingY = Random.Range(0.5f, 1.0f);
+		headingY *= plusOrMinus;
 
-		// Horizontal only; heading2 is computed but not used.
-		moveDirection = new Vector2(heading*moveSpeed, 0f);
+		// Horizontal only; headingY is computed but not used.
+		moveDirection = new Vector2(headingX*moveSpeed, 0f);
 
 		isMoving = true;
 	}
@@ -115,15 +115,15 @@ public class CharacterSisterLv7 : Character {
 		isMoving = true;
 		animator.speed = 1.0f;
 
-		Vector2 targetTransform = new Vector2(0.0f, 0.0f);
+		Vector2 targetPosition = new Vector2(0.0f, 0.0f);
 
 		Transform[] exitPointsTransform = RoomManager.GetExitPoints();
 		foreach (Transform point in exitPointsTransform)
 		{
-			targetTransform = point.position;
+			targetPosition = point.position;
 		}
 
-		moveDirection = (Vector2)targetTransform - (Vector2)transform.position;
+		moveDirection = targetPosition - (Vector2)transform.position;
 
 		// キャラクターの向いている方向(左(加算)右(減算)で方向処理しているのだが)
 		if(moveDirection.x >= 0.0f)
@@ -152,7 +152,7 @@ public class CharacterSisterLv7 : Character {
 			}
 		}
 
-		iTween.MoveTo(gameObject, iTween.Hash("x", targetTransform.x, "y", targetTransform.y, "speed", 1.0f, "easeType", iTween.EaseType.linear, "oncomplete", "OnExit"));
+		iTween.MoveTo(gameObject, iTween.Hash("x", targetPosition.x, "y", targetPosition.y, "speed", 1.0f, "easeType", iTween.EaseType.linear, "oncomplete", "OnExit"));
 	}
 
 	public override void OnExit()
