@@ -90,25 +90,25 @@ public class CharacterSisterLv8 : Character
             moveSpeed = param.speed;
 
             // One sign is shared by both axes, so the walk is always diagonal, up-right or
-            // down-left; e.g. y = -1, x = 0.7, z = 0.6 gives (-0.7, -0.6) times moveSpeed.
-            int y = Random.Range(0, 100);
+            // down-left; e.g. sign = -1, x = 0.7, y = 0.6 gives (-0.7, -0.6) times moveSpeed.
+            int sign = Random.Range(0, 100);
 
-            if (y < 50)
+            if (sign < 50)
             {
-                y = -1;
+                sign = -1;
             }
             else
             {
-                y = 1;
+                sign = 1;
             }
 
             float x = Random.Range(0.5f, 1f);
-            x = x * y;
+            x = x * sign;
             
-            float z = Random.Range(0.5f, 1f);
-            z = z * y;
+            float y = Random.Range(0.5f, 1f);
+            y = y * sign;
 
-            moveDirection = new Vector2(x * moveSpeed, z * moveSpeed);
+            moveDirection = new Vector2(x * moveSpeed, y * moveSpeed);
 
             isMoving = true;
         }
