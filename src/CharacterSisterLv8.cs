@@ -307,9 +307,9 @@ public class CharacterSisterLv8 : Character
     private void GetIntervalTime()
     {
         // Upper bounds are exclusive for ints, so pauses run 5 to 14 seconds and poses run 2 to 9
-        // seconds; these match the unused constants above.
-        sitDownInterval = Random.Range(5, 15);
-        sitDownTime = Random.Range(2, 10);
+        // seconds.
+        sitDownInterval = Random.Range(sitDownIntervalMinTime, sitDownIntervalMaxTime);
+        sitDownTime = Random.Range(sitDownMinTime, sitDownMaxTime);
     }
 
     private void SetLeftFrontAnim()
