@@ -86,7 +86,7 @@ public class CoinUIManager : GameUIManager {
 	void Start()
 	{
 		Init ();
-		SoundManager.Instance.PlayBGM (1);
+		SoundManager.Instance.PlayBGM ((int)GameDataManager.Sound.BGM.Shop);
 	}
 
 	void OnEnable ()
