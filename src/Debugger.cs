@@ -403,7 +403,7 @@ public class Debugger : MonoBehaviour
                     {
                         State childState = GameDataManager.CharacterData.GetState(state.childStates[0]);
                         
-                        if ((state.childStates.Count > 0) && ((object)childState).GetType() == typeof(BasicState))
+                        if ((state.childStates.Count > 0) && childState.GetType() == typeof(BasicState))
                         {
                             int reqExp = childState.requireExps[0].GetExp();
                             int[] currentExp = SaveDataManager.CharacterData.GetCurrentExps();
