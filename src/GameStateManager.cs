@@ -27,7 +27,7 @@ public class GameStateManager : Manager
     /// <summary>
     /// Ten slots, one per state before None; None has index 10 and is out of range.
     /// </summary>
-    public GameObject[] winows = new GameObject[10];
+    public GameObject[] winows = new GameObject[(int)CurrentGameStates.None];
 
     // Fadeパネル
     public UIPanel fade;
