@@ -121,7 +121,7 @@ public class EndingManager : Manager
 		// After LoadLevel, this coroutine continues only as long as this object survives the
 		// reload, so the fade-in and BGM depend on that.
 		yield return StartCoroutine(GameStateManager.Instance.FadeIn());
-		SoundManager.Instance.PlayBGM(0);
+		SoundManager.Instance.PlayBGM((int)GameDataManager.Sound.BGM.Room);
 	}
 
 	private GameObject CutIn(int levelUpStateID)
@@ -143,7 +143,7 @@ public class EndingManager : Manager
 		starParticle.transform.localPosition = new Vector3(0.0f, 400.0f, 0.0f);
 
 		SoundManager.Instance.StopBGM();
-		SoundManager.Instance.PlayMusic(0);
+		SoundManager.Instance.PlayMusic((int)GameDataManager.Sound.Music.LevelUp);
 
 		return cutIn;
 	}

@@ -12,7 +12,7 @@ public class Floor : MonoBehaviour {
 		if (isDisable || FriendManager.isBadFriend || !Input.GetMouseButtonDown(0) || SaveDataManager.RubbishData.GetCurrentRubbishesCount() >= 2 ) {
 			return;
 		}
-		SoundManager.Instance.PlaySE(4);
+		SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.ButtonClick);
 		RoomUIManager.Instance.ShowConfirmWindow();
 	}
 }
