@@ -12,7 +12,7 @@ public class ItemSlot : MonoBehaviour {
 		if (isDisable || FriendManager.isBadFriend || !Input.GetMouseButtonDown(0) ) {
 			return;
 		}
-		SoundManager.Instance.PlaySE(4);
+		SoundManager.Instance.PlaySE((int)GameDataManager.Sound.SE.ButtonClick);
 		//set itemID
 		RoomUIManager.Instance.ShowOwnItemWindow(itemSlotId);
 		TutorialWindowUIManager.Instance.ShowFingerIconOnItemSlot(true);

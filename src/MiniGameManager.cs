@@ -310,23 +310,23 @@ public class MiniGameManager : Manager
         {
             animation.state.SetAnimation (0, "BackWalk", true);
             comingFriend.text = "坏朋友回去了！\r\r\r\r\r\r";
-            SoundManager.Instance.PlayMusic(1);
+            SoundManager.Instance.PlayMusic((int)GameDataManager.Sound.Music.DoorSuccess);
         }
         else if (comingFriendState == ComingFriendStates.GoodFriendLeaving)
         {
             animation.state.SetAnimation (0, "BackWalk", true);
             comingFriend.text = "好朋友回去了…\r\r\r\r\r\r\r\r\r\r";
-            SoundManager.Instance.PlayMusic(2);
+            SoundManager.Instance.PlayMusic((int)GameDataManager.Sound.Music.DoorFailed);
         }
         else if (comingFriendState == ComingFriendStates.BadFriendComing)
         {
             comingFriend.text = "坏朋友来玩了…\r\r\r\r\r\r\r\r\r\r\r\r";
-            SoundManager.Instance.PlayMusic(2);
+            SoundManager.Instance.PlayMusic((int)GameDataManager.Sound.Music.DoorFailed);
         }
         else if (comingFriendState == ComingFriendStates.GoodFriendComing)
         {
             comingFriend.text = "好朋友来玩了\r\r\r\r\r\r\r\r\r";
-            SoundManager.Instance.PlayMusic(1);
+            SoundManager.Instance.PlayMusic((int)GameDataManager.Sound.Music.DoorSuccess);
         }
         
 

@@ -85,6 +85,6 @@ public class MiniGameUIManager : GameUIManager {
 
 	void SoundOn()
 	{
-		SoundManager.Instance.PlayBGM(3);
+		SoundManager.Instance.PlayBGM((int)GameDataManager.Sound.BGM.Door);
 	}
 }

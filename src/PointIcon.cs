@@ -99,7 +99,7 @@ public class PointIcon : MonoBehaviour {
 					                              "onCompleteTarget", gameObject));
 			iTween.ScaleTo(gameObject, iTween.Hash ("x", 0.3f, "y", 0.3f, "time", 1f));
 
-			SoundManager.Instance.PlaySE (1);
+			SoundManager.Instance.PlaySE ((int)GameDataManager.Sound.SE.CollectItem);
 		}
 	}
 
