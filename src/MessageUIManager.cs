@@ -23,8 +23,8 @@ public class MessageUIManager : GameUIManager {
 	/// <summary>
 	/// Both arrays are indexed by their enums and are filled by MessageUIRegister in Awake.
 	/// </summary>
-	public UILabel[] uiLabels = new UILabel[1];
-	public UIButton[] uiButtons = new UIButton[1];
+	public UILabel[] uiLabels = new UILabel[(int)UILabels.None];
+	public UIButton[] uiButtons = new UIButton[(int)UIButtons.None];
 
 	protected static MessageUIManager instance;
 

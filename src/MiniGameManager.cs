@@ -30,7 +30,7 @@ public class MiniGameManager : Manager
         GoodFriendComing
     }
 
-    public int[] friendIDs = new int[8];
+    public int[] friendIDs = new int[(int)ComingFriendID.Max];
     [SerializeField] float[] timeUpCountPerFrameByLevel;
     float timeUpCountPerFrame;
     [SerializeField] float[] friendMoveSpeedByLevel;

@@ -21,8 +21,8 @@ public class MultiMessageUIManager : GameUIManager {
 	private UITweener tween;
 	private bool isAnimPlay = false;
 
-	public UILabel[] uiLabels = new UILabel[1];
-	public UIButton[] uiButtons = new UIButton[1];
+	public UILabel[] uiLabels = new UILabel[(int)UILabels.None];
+	public UIButton[] uiButtons = new UIButton[(int)UIButtons.None];
 
 	public OnMessageFinished onMessageFinished;
 

@@ -69,7 +69,7 @@ public class NoteItemUIManager : GameUIManager {
 	/// <summary>
 	/// Indexed by UILabels values 0 to 2; None (3) must never be used as an index.
 	/// </summary>
-	public UILabel[] uiLabels = new UILabel[3];
+	public UILabel[] uiLabels = new UILabel[(int)UILabels.None];
 
 	public enum Sprites 
 	{
@@ -80,7 +80,7 @@ public class NoteItemUIManager : GameUIManager {
     /// <summary>
     /// NoteItemUIRegister fills these slots in Awake, which runs before Init reads them.
     /// </summary>
-    public UI2DSprite[] itemImages = new UI2DSprite[1];
+    public UI2DSprite[] itemImages = new UI2DSprite[(int)Sprites.None];
 	
 	public enum UIButtons
 	{
@@ -88,7 +88,7 @@ public class NoteItemUIManager : GameUIManager {
 		None=1 ,
 	}
 	
-	public UIButton[] uiButtons = new UIButton[1];
+	public UIButton[] uiButtons = new UIButton[(int)UIButtons.None];
 
 	public enum NormalSprites
 	{
@@ -100,7 +100,7 @@ public class NoteItemUIManager : GameUIManager {
 		None=5 ,
 	}
 
-	public UISprite[] stars = new UISprite[5];
+	public UISprite[] stars = new UISprite[(int)NormalSprites.None];
 
 	#region Initial
 	public override void Init(){
@@ -171,16 +171,16 @@ public class NoteItemUIManager : GameUIManager {
 
 	private void SetItemName( string itemName ){
 		
-		if ( !string.IsNullOrEmpty ( itemName ) && uiLabels[0] != null) {
-			uiLabels[0].text = itemName ;	
+		if ( !string.IsNullOrEmpty ( itemName ) && uiLabels[(int)UILabels.ItemName] != null) {
+			uiLabels[(int)UILabels.ItemName].text = itemName ;	
 		}
 
 	}
 
 	private void SetItemDetails( string itemDetails){
 		
-		if ( !string.IsNullOrEmpty ( itemDetails ) && uiLabels[1] != null) {
-			uiLabels[1].text = itemDetails ;	
+		if ( !string.IsNullOrEmpty ( itemDetails ) && uiLabels[(int)UILabels.ItemDetails] != null) {
+			uiLabels[(int)UILabels.ItemDetails].text = itemDetails ;	
 		}
 
 	}
@@ -190,8 +190,8 @@ public class NoteItemUIManager : GameUIManager {
 	private void SetItemCoin (int coin){
 		
 		// A coin value of 0 or less leaves the label text unchanged.
-		if ( coin > 0 && uiLabels[2] != null) {
-			uiLabels[2].text = coin.ToString () ;	
+		if ( coin > 0 && uiLabels[(int)UILabels.Coin] != null) {
+			uiLabels[(int)UILabels.Coin].text = coin.ToString () ;	
 		}
 	}
 
@@ -273,7 +273,7 @@ public class NoteItemUIManager : GameUIManager {
 		// Waits for end of frame before sizing the sprite.
 		yield return new WaitForEndOfFrame ();
 
-		UI2DSprite uiSprite = itemImages [0];
+		UI2DSprite uiSprite = itemImages [(int)Sprites.ItemImage];
 
 		uiSprite.sprite2D = sprite;
 		uiSprite.MakePixelPerfect ();
@@ -330,17 +330,17 @@ public class NoteItemUIManager : GameUIManager {
 			Destroy (GetComponent<UIButton>());
 			buttonDisable = true ;
 
-			if ( uiLabels [0] != null ){
-				uiLabels[0].text = "???";
+			if ( uiLabels [(int)UILabels.ItemName] != null ){
+				uiLabels[(int)UILabels.ItemName].text = "???";
 			}
-			if ( uiLabels [1] != null ){
+			if ( uiLabels [(int)UILabels.ItemDetails] != null ){
 				// A creativity value above 0 shows the required levels instead of the plain
 				// placeholder.
 				if ( itemData.creativity > 0){
-					uiLabels[1].text = string.Format ("这个职业的必要的能力水平\n智力 \u3000 \u3000 :   Lv{0}\n个性 \u3000 \u3000 \u3000:   Lv{1}\n体力 \u3000  :   Lv{2}\n端庄 \u3000:   Lv{3}\n社交 \u3000:   Lv{4}\r\r\r\r\r\r\r\r\r\r\r\r\r\r\r", itemData.smart , itemData.creativity , itemData.physical , itemData.politic , itemData.social);
+					uiLabels[(int)UILabels.ItemDetails].text = string.Format ("这个职业的必要的能力水平\n智力 \u3000 \u3000 :   Lv{0}\n个性 \u3000 \u3000 \u3000:   Lv{1}\n体力 \u3000  :   Lv{2}\n端庄 \u3000:   Lv{3}\n社交 \u3000:   Lv{4}\r\r\r\r\r\r\r\r\r\r\r\r\r\r\r", itemData.smart , itemData.creativity , itemData.physical , itemData.politic , itemData.social);
 					
 				}else{
-					uiLabels[1].text = "??????";
+					uiLabels[(int)UILabels.ItemDetails].text = "??????";
 					
 				}
 			}

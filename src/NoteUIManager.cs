@@ -41,7 +41,7 @@ public class NoteUIManager : GameUIManager {
 	}
 
 
-	public string[] NoteTitle = new string[4];
+	public string[] NoteTitle = new string[(int)CurrentNoteStates.None];
 
 	public enum UILabels 
 	{
@@ -49,11 +49,11 @@ public class NoteUIManager : GameUIManager {
 		None=1,
 	}
 	
-	public UILabel[] uiLabels = new UILabel[1];
+	public UILabel[] uiLabels = new UILabel[(int)UILabels.None];
 
 	public Transform[] shareButtons = new Transform[2];
 
-	public GameObject[] winows = new GameObject[4] ;
+	public GameObject[] winows = new GameObject[(int)CurrentNoteStates.None] ;
 	
 	#region Initial
 
@@ -167,7 +167,7 @@ public class NoteUIManager : GameUIManager {
 
 	private void SetTitle(){
 
-		uiLabels[0].text = NoteTitle[ (int) CurrentNoteState ] ;
+		uiLabels[(int)UILabels.Title].text = NoteTitle[ (int) CurrentNoteState ] ;
 	}
 
 	private void SetShareButton(){
