@@ -19,7 +19,7 @@ public class LayerChage : MonoBehaviour {
     void Update() {
         // Kept one below the parent's sorting order each frame so the shadow always draws beneath
         // its owner, even while the owner's order changes.
-        int o = transform.parent.GetComponent<Renderer>().sortingOrder;
-        GetComponent<Renderer>().sortingOrder = o - 1;
+        int parentOrder = transform.parent.GetComponent<Renderer>().sortingOrder;
+        GetComponent<Renderer>().sortingOrder = parentOrder - 1;
     }
 }

@@ -50,7 +50,7 @@ public class NoteCollectionUIManager : GameUIManager {
 
 	public override void Init(){
 
-		int num = 0;
+		int index = 0;
 		// The rows destroy themselves on disable and OnDisable forgets them, so every enable builds
 		// them anew, even while a same-frame re-enable still finds the old rows under the grid.
 		if (items.Count == 0) {
@@ -61,8 +61,8 @@ public class NoteCollectionUIManager : GameUIManager {
 				itemUI.Init ();
 				items.Add (obj.transform);
 				// indexNum matches the entry's position in itemAssetNames, starting at 0.
-				obj.GetComponent<NoteItemIndex> ().indexNum = num;
-				num += 1;
+				obj.GetComponent<NoteItemIndex> ().indexNum = index;
+				index += 1;
 			}
 
 			itemCount = items.Count;

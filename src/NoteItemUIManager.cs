@@ -106,11 +106,11 @@ public class NoteItemUIManager : GameUIManager {
 	public override void Init(){
 
 		// 現在の選択ノートの名称を使用して情報を取得する。
-		GameObject temp = GameDataManager.Note.GetItem(assetName);
+		GameObject itemObj = GameDataManager.Note.GetItem(assetName);
 		// Assumes the note asset exists and carries NoteItem and SpriteRenderer components.
-		itemData = temp.GetComponent<NoteItem>();
+		itemData = itemObj.GetComponent<NoteItem>();
 		itemID = itemData.itemID;
-		SpriteRenderer itemImage = temp.GetComponent<SpriteRenderer>() ;
+		SpriteRenderer itemImage = itemObj.GetComponent<SpriteRenderer>() ;
 
 		// 購入状態かどうかで変化
 		int[] collectedItemData = SaveDataManager.CollectedData.GetCollectedData(saveKey);

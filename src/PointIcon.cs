@@ -89,8 +89,8 @@ public class PointIcon : MonoBehaviour {
 			GameObject UIObj = GameObject.FindWithTag("UICamera");
 		    // The bar position goes from the UI camera to screen space to main camera world space,
 		    // so the icon lands on a bar drawn by another camera.
-		    Vector2 v = UIObj.camera.WorldToScreenPoint(collectUI.position);
-			collectPostion = Camera.main.ScreenToWorldPoint(v);
+		    Vector2 screenPoint = UIObj.camera.WorldToScreenPoint(collectUI.position);
+			collectPostion = Camera.main.ScreenToWorldPoint(screenPoint);
 		
 			// Lands 0.25 below the bar while shrinking to 0.3 scale over one second. CollectExps
 			// then runs with true.

@@ -21,16 +21,16 @@ public class RoomImages : MonoBehaviour {
 			Character character = CharacterManager.Instance.Son.GetComponent(typeof(Character)) as Character;
 			Vector4 border  = character.GetBorderPosition();
 			Vector3 pos = CharacterManager.Instance.Son.transform.position;
-			int number = 0;
+			int sonNum = 0;
 			int currentState = SaveDataManager.CharacterData.GetCurrentStateID();
 			// States 1 to 8 map to son indices 0 to 7; any higher state falls back to index 0.
 			if (currentState <= 8 ) {
-				number = currentState - 1;
+				sonNum = currentState - 1;
 			}
 			// border.x and border.y are the max and min x, border.z and border.w the max and min
 			// y; touching an edge also counts as outside.
 			if(pos.x >= border.x || pos.x <= border.y || pos.y >= border.z || pos.y <= border.w ){
-				CharacterManager.Instance.Son.transform.position = CharacterManager.Instance.son[number].transform.position;
+				CharacterManager.Instance.Son.transform.position = CharacterManager.Instance.son[sonNum].transform.position;
 			}
 		}
 

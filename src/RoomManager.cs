@@ -49,42 +49,42 @@ public class RoomManager : Manager
         SetRoom(stateID);
 
         //set points
-        foreach (Transform var in roomObj.transform)
+        foreach (Transform child in roomObj.transform)
         {
-            if (var.name == "Rubbishes")
+            if (child.name == "Rubbishes")
             {
                 int i = 0;
-                foreach (Transform point in var.transform)
+                foreach (Transform point in child.transform)
                 {
                     rubbishPoints[i] = point;
                     i++;
                 }
             }
 
-            if (var.name == "Items")
+            if (child.name == "Items")
             {
                 int i = 0;
-                foreach (Transform point in var.transform)
+                foreach (Transform point in child.transform)
                 {
                     itemPoints[i] = point;
                     i++;
                 }
             }
 
-            if (var.name == "Friends")
+            if (child.name == "Friends")
             {
                 int i = 0;
-                foreach (Transform point in var.transform)
+                foreach (Transform point in child.transform)
                 {
                     friendPoints[i] = point;
                     i++;
                 }
             }
 
-            if (var.name == "Exits")
+            if (child.name == "Exits")
             {
                 int i = 0;
-                foreach (Transform point in var.transform)
+                foreach (Transform point in child.transform)
                 {
                     exitPoints[i] = point;
                     i++;
