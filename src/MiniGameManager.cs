@@ -152,7 +152,7 @@ public class MiniGameManager : Manager
     {
         long currentTime = DateTime.Now.Ticks; //減らして経過時間（秒）を計算
         long lastTime = SaveDataManager.CommonData.GetLastLifeTime();
-        float pastTime = (currentTime - lastTime) / 10000000; //tick が秒数
+        float pastTime = (currentTime - lastTime) / TimeSpan.TicksPerSecond; //tick が秒数
         return pastTime;
     }
 

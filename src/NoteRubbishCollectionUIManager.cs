@@ -51,7 +51,7 @@ public class NoteRubbishCollectionUIManager : NoteCollectionUIManager {
 						itemUI.Init ();
 
 						// offset 
-						if ( j % 2 == 0){
+						if ( j % column == 0){
 							itemObj.transform.localPosition = new Vector2(iconStartPos.x , iconStartPos.y - (iconPadding.y * rowNum));
 						}else{
 							itemObj.transform.localPosition = new Vector2(iconStartPos.x + (iconPadding.x) , iconStartPos.y - (iconPadding.y * rowNum));
