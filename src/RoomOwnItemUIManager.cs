@@ -40,7 +40,7 @@ public class RoomOwnItemUIManager : GameUIManager {
 		None =2 ,
 	}
 	
-	public UILabel[] uiLabels = new UILabel[2];
+	public UILabel[] uiLabels = new UILabel[(int)UILabels.None];
 
 	#endregion
 	
@@ -51,7 +51,7 @@ public class RoomOwnItemUIManager : GameUIManager {
 		None=1,
 	}
 	
-    public UI2DSprite[] itemImages = new UI2DSprite[1];
+    public UI2DSprite[] itemImages = new UI2DSprite[(int)Sprites.None];
 	#endregion
 
 	#region UI Button EnumName 
@@ -62,7 +62,7 @@ public class RoomOwnItemUIManager : GameUIManager {
 		None=1 ,
 	}
 	
-	public UIButton[] uiButtons = new UIButton[1];
+	public UIButton[] uiButtons = new UIButton[(int)UIButtons.None];
 
 	#endregion
 	
@@ -114,7 +114,7 @@ public class RoomOwnItemUIManager : GameUIManager {
 	private void SetItemName( string itemName ){
 
 		// Unlike the note manager, labels here are not null-checked and must be registered.
-		uiLabels[0].text = itemName ;	
+		uiLabels[(int)UILabels.ItemName].text = itemName ;	
 
 
 	}
@@ -154,12 +154,12 @@ public class RoomOwnItemUIManager : GameUIManager {
 			
 		}
 
-		uiLabels[1].text = text ;
+		uiLabels[(int)UILabels.ItemDetails].text = text ;
 	}
 
 	private void SetItemImage ( Sprite sprite ){
 
-		UI2DSprite itemImage = itemImages[0] ;
+		UI2DSprite itemImage = itemImages[(int)Sprites.ItemImage] ;
 
 		itemImage.sprite2D = sprite;
 		itemImage.MakePixelPerfect ();
@@ -179,7 +179,7 @@ public class RoomOwnItemUIManager : GameUIManager {
 		int index = System.Array.IndexOf (settingItem , itemID );
 
 
-		SwitchButton switchButton = uiButtons[0].GetComponent<SwitchButton>();
+		SwitchButton switchButton = uiButtons[(int)UIButtons.SetItem].GetComponent<SwitchButton>();
 
 		// スイッチボタンのisOnをfalseにする & スライド処理
 		if ( index > -1) {
@@ -196,11 +196,11 @@ public class RoomOwnItemUIManager : GameUIManager {
 
 	public void SetSwitchDisable(){
 		
-		uiButtons[0].GetComponent<UIButton>().isEnabled = false ;
-		SwitchButton switchButton = uiButtons[0].GetComponent<SwitchButton>();
+		uiButtons[(int)UIButtons.SetItem].GetComponent<UIButton>().isEnabled = false ;
+		SwitchButton switchButton = uiButtons[(int)UIButtons.SetItem].GetComponent<SwitchButton>();
 
 		switchButton.label.text = string.Empty ;
-		uiLabels[1].text = switchButton.text_Desable ;
+		uiLabels[(int)UILabels.ItemDetails].text = switchButton.text_Desable ;
 
 	}
 
@@ -211,7 +211,7 @@ public class RoomOwnItemUIManager : GameUIManager {
 		// Only the slot being set gets its collect timer reset, and only when turning on.
 		bool[] lastCollectItemTimeReset = new bool[3]{false , false , false};
 
-		if ( !uiButtons[0].GetComponent<SwitchButton>().isOn ) {
+		if ( !uiButtons[(int)UIButtons.SetItem].GetComponent<SwitchButton>().isOn ) {
 			// if OFF set 0
 
 			itemId = 0 ;

@@ -112,7 +112,7 @@ public class RoomOwnUIManager : GameUIManager
 
 				foreach (Transform child in uiGrid.transform) {
 						RoomOwnItemUIManager childUIManager = child.GetComponent<RoomOwnItemUIManager> ();
-						SwitchButton switchButton = childUIManager.uiButtons [0].GetComponent<SwitchButton> ();
+						SwitchButton switchButton = childUIManager.uiButtons [(int)RoomOwnItemUIManager.UIButtons.SetItem].GetComponent<SwitchButton> ();
 						
 						int[] settingItems = SaveDataManager.ItemData.GetSettingItems ();
 			    		int index = System.Array.IndexOf(settingItems, childUIManager.itemID);
