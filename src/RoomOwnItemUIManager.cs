@@ -127,28 +127,28 @@ public class RoomOwnItemUIManager : GameUIManager {
 
 		Exp [] exps = itemData.exps ;
 		
-		foreach (Exp item in exps) {
+		foreach (Exp exp in exps) {
 
 			// Matches exact types, so subclasses of these Exp types add no line.
-			if (item.GetType() == typeof (CreativityExp)){
+			if (exp.GetType() == typeof (CreativityExp)){
 
-				text += string.Format ("「个性」有{0}点可以回收。\r\r\r\r\r\r" , Convert.ToString ( item.GetExp()));
+				text += string.Format ("「个性」有{0}点可以回收。\r\r\r\r\r\r" , Convert.ToString ( exp.GetExp()));
 
-			} else if (item.GetType() == typeof (PhysicalExp )){
+			} else if (exp.GetType() == typeof (PhysicalExp )){
 				
-				text += string.Format ("「体力」有{0}点可以回收。\r\r\r\r\r\r\r\r" , Convert.ToString ( item.GetExp()));
+				text += string.Format ("「体力」有{0}点可以回收。\r\r\r\r\r\r\r\r" , Convert.ToString ( exp.GetExp()));
 				
-			} else if (item.GetType() == typeof (PoliticExp )){
+			} else if (exp.GetType() == typeof (PoliticExp )){
 				
-				text += string.Format ("「端庄」有{0}点可以回收。\r\r\r\r\r\r\r\r\r" , Convert.ToString ( item.GetExp()));
+				text += string.Format ("「端庄」有{0}点可以回收。\r\r\r\r\r\r\r\r\r" , Convert.ToString ( exp.GetExp()));
 				
-			} else if (item.GetType() == typeof (SmartExp )){
+			} else if (exp.GetType() == typeof (SmartExp )){
 				
-				text += string.Format ("「智力」有{0}点可以回收。\r\r\r\r\r\r\r" , Convert.ToString ( item.GetExp()));
+				text += string.Format ("「智力」有{0}点可以回收。\r\r\r\r\r\r\r" , Convert.ToString ( exp.GetExp()));
 				
-			} else if (item.GetType() == typeof (SocialExp )){
+			} else if (exp.GetType() == typeof (SocialExp )){
 				
-				text += string.Format ("「社交」有{0}点可以回收。\r\r\r\r\r\r\r\r\r" , Convert.ToString ( item.GetExp()));
+				text += string.Format ("「社交」有{0}点可以回收。\r\r\r\r\r\r\r\r\r" , Convert.ToString ( exp.GetExp()));
 				
 			}
 			
