@@ -68,9 +68,9 @@ public class RoomUIManager : GameUIManager
     /// <summary>
     /// Sizes 8, 6 and 9 equal the None values of UILabels, UIProgressBars and UIMenuButtons.
     /// </summary>
-    public UILabel[] uiLabels = new UILabel[8];
-    public UIProgressBar[] uiPrressBars = new UIProgressBar[6];
-    public UIButton[] uiButtons = new UIButton[9];
+    public UILabel[] uiLabels = new UILabel[(int)UILabels.None];
+    public UIProgressBar[] uiPrressBars = new UIProgressBar[(int)UIProgressBars.None];
+    public UIButton[] uiButtons = new UIButton[(int)UIMenuButtons.None];
     
     protected static RoomUIManager instance = null;
 
