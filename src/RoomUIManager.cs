@@ -131,7 +131,7 @@ public class RoomUIManager : GameUIManager
             StartCoroutine(SkitManager.Instance.PlayTutorialSkit());
   
         // State id 3 is the same threshold SetFriendButton uses to unlock the friend button.
-        if (level >= 3) {
+        if (level >= FriendManager.FriendComingLv) {
             TutorialWindowUIManager.Instance.ShowFriendUnlocked();
 		}
 		
@@ -598,7 +598,7 @@ public class RoomUIManager : GameUIManager
         // BGM only starts in the Room or Finished state; other states stay silent after unmuting.
         if (GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room || GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Finished)
         {
-            SoundManager.Instance.PlayBGM(0);
+            SoundManager.Instance.PlayBGM((int)GameDataManager.Sound.BGM.Room);
         }
     }
 
@@ -675,7 +675,7 @@ public class RoomUIManager : GameUIManager
         
         // && binds tighter than ||, so the button is off when life is gone, when state is below 3
         // with no clear, or when a friend is coming.
-        if (life <= 0 || currentStateID < 3
+        if (life <= 0 || currentStateID < FriendManager.FriendComingLv
             && clearedCount == 0
             || SaveDataManager.CommonData.GetComingFriend() > 0)
         {
@@ -701,8 +701,8 @@ public class RoomUIManager : GameUIManager
         int addLife = MiniGameManager.CheckAddLife();
         
         life += addLife;
-        if (life >= 3)
-            life = 3;
+        if (life >= MiniGameManager.MaxLifes)
+            life = MiniGameManager.MaxLifes;
         
         if (addLife > 0)
         {
