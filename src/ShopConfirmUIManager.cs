@@ -17,7 +17,7 @@ public class ShopConfirmUIManager : GameUIManager
 		public ShopFinishedUIManager finishedUIMng;
 		
 		public int itemID;
-		public UILabel[] uiLabels = new UILabel[1];
+		public UILabel[] uiLabels = new UILabel[(int)UILabels.None];
 		private Item itemData;
 		
 		protected static ShopConfirmUIManager instance = null;
