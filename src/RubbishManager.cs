@@ -110,7 +110,7 @@ public class RubbishManager : Manager
         }
 
         int rubbishID = 0;
-        GameObject[] ruby = new GameObject[state.rubbishNumbers];
+        GameObject[] rubbishObjs = new GameObject[state.rubbishNumbers];
         int stack = 0;
         for (int i = 0; i < state.rubbishes.Count; i++)
         {
@@ -137,7 +137,7 @@ public class RubbishManager : Manager
         }
         
         //生成最上限決定
-        int initialRubbishFlag;
+        int generateRubbishNum;
         int[] generatedRubbishes = SaveDataManager.RubbishData.GetGeneratedRubbishes();
 
         //残っているゴミの数
@@ -156,14 +156,14 @@ public class RubbishManager : Manager
         //生成数が生成上限より多い場合
         if(generatedNumByTime > rubbishCanGenerateNum)
         {
-            initialRubbishFlag = rubbishCanGenerateNum;
+            generateRubbishNum = rubbishCanGenerateNum;
         }
         else
         {
-            initialRubbishFlag = generatedNumByTime;
+            generateRubbishNum = generatedNumByTime;
         }
         
-        if(initialRubbishFlag > 0)
+        if(generateRubbishNum > 0)
         {
             hasGenerated = true;
         }
@@ -190,7 +190,7 @@ public class RubbishManager : Manager
 
                 for (int k=0; k<state.rubbishes.Count; k++)
                 {
-                    if (initialRubbishFlag > 0)
+                    if (generateRubbishNum > 0)
                     {
                         probCounter += state.rubbishProbs[k];
                         rubbishID = state.rubbishes[k];
@@ -210,23 +210,23 @@ public class RubbishManager : Manager
                     }
                 }
 
-                if(rubbishID > 0 && initialRubbishFlag > 0)
+                if(rubbishID > 0 && generateRubbishNum > 0)
                 {
                     //カウントオブジェクトを生成
-                    ruby[j] = GameDataManager.RubbishData.GetRubbish(rubbishID);
-                    SaveDataManager.RubbishData.SetRubbishIndex(ruby[j], j);
+                    rubbishObjs[j] = GameDataManager.RubbishData.GetRubbish(rubbishID);
+                    SaveDataManager.RubbishData.SetRubbishIndex(rubbishObjs[j], j);
 
                     //物オブジェクトを削除
-                    foreach (Transform var in rubbishPoints[j])
+                    foreach (Transform child in rubbishPoints[j])
                     {
-                        if (var.gameObject != null)
+                        if (child.gameObject != null)
                         {
-                            Destroy(var.gameObject);
+                            Destroy(child.gameObject);
                         }
                     }
 
                     //物オブジェクトを生成
-                    GameObject obj = Instantiate(ruby[j]) as GameObject;
+                    GameObject obj = Instantiate(rubbishObjs[j]) as GameObject;
                     obj.GetComponent<Rubbish>().rubbishID = rubbishID;
 
                     if (rubbishPoints.Length > 0)
@@ -238,7 +238,7 @@ public class RubbishManager : Manager
                     SpriteLayerManager.SetStaticSprite(obj);
                     SpriteLayerManager.ChangeStaticLayers();
 
-                    initialRubbishFlag--;
+                    generateRubbishNum--;
                 }
             }
             
