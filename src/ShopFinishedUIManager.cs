@@ -15,7 +15,7 @@ public class ShopFinishedUIManager : GameUIManager
 		public ShopUIManager UImng;
 		
 		public int itemID;
-		public UILabel[] uiLabels = new UILabel[1];
+		public UILabel[] uiLabels = new UILabel[(int)UILabels.None];
 		private  Item itemData;
 		private int myCoin;
 		
@@ -80,7 +80,7 @@ public class ShopFinishedUIManager : GameUIManager
 				if (itemData.price > myCoin) {
 						uiLabels [(int)UILabels.Message].text = "不良币不足。\r\r\r\r";
 				} else {
-						SoundManager.Instance.PlaySE (7);		
+						SoundManager.Instance.PlaySE ((int)GameDataManager.Sound.SE.BuyItem);		
 					SaveDataManager.CharacterData.AddCoins (-itemData.price);
 			
 						if (itemID == GameDataManager.Instance.generateAllRubishItemId && GameStateManager.CurrentGameState == GameStateManager.CurrentGameStates.Room) {
