@@ -127,15 +127,13 @@ public class ShopItemUIManager : GameUIManager {
 	/// 1.5.
 	/// </summary>
 	void SetItemDetails(Item itemData){
-		float generateItemCoinIntervalTime = itemData.generateItemExpIntervalTime/60.0f;
+		float generateItemExpIntervalMinutes = itemData.generateItemExpIntervalTime/60.0f;
 
-		string itemDetail = "[e54793]"+Convert.ToString(generateItemCoinIntervalTime)+"[-][000000]每分钟[-]";
-
-		Exp[] exp = itemData.exps;
+		string itemDetail = "[e54793]"+Convert.ToString(generateItemExpIntervalMinutes)+"[-][000000]每分钟[-]";
 
 		// Each exp type adds its own line of text. When an item has several exps, the body sprite
 		// colour comes from the last matching one.
-		foreach(var e in exp){
+		foreach(var e in itemData.exps){
 			if(e.GetType() == typeof(CreativityExp)){
 				itemDetail += string.Format("[b1549b]『个性』[-][000000]有[-]\n[e54793]{0}[-][000000]Pt可回收。[-]\r\r\r\r",Convert.ToString(e.GetExp()));
 				itemBody[(int)Sprites.WindowBody].spriteName = "innerbody_purple";

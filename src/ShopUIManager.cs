@@ -66,8 +66,8 @@ public class ShopUIManager : GameUIManager {
 		// duplicate entries.
 		if(uiGrid.transform.childCount == 0){
 			List<Item> items = new List<Item>();
-			foreach(var idArray in itemIDs){
-				Item itemData = GameDataManager.ItemData.GetItem(idArray).GetComponent<Item>();
+			foreach(var itemID in itemIDs){
+				Item itemData = GameDataManager.ItemData.GetItem(itemID).GetComponent<Item>();
 				items.Add(itemData);
 			}
 			// OrderBy is a stable sort, so items with equal prices keep their itemIDs order.
