@@ -28,9 +28,9 @@ public class SkitManager : Manager {
 	public IEnumerator PlaySkit(string scenarioLabel)
 	{
 		Debug.Log("Call : " + scenarioLabel);
-		// Scene[1] is the room scene; only there are menu buttons and the icon ad hidden and shown
+		// The Game scene is the room scene; only there are menu buttons and the icon ad hidden and shown
 		// again.
-		if (Application.loadedLevelName == SceneManager.Scene[1]) {
+		if (Application.loadedLevelName == SceneManager.Scene[(int)SceneManager.eScene.Game]) {
 			RoomUIManager.SetAllMenuButtonActive(false);
 			AdManager.Instance.HideIconAd();
 		}
@@ -55,7 +55,7 @@ public class SkitManager : Manager {
 			SoundManager.Instance.volume.Mute = true;
 			yield return 0;
 		}
-		if (Application.loadedLevelName == SceneManager.Scene[1]) {
+		if (Application.loadedLevelName == SceneManager.Scene[(int)SceneManager.eScene.Game]) {
 			RoomUIManager.SetAllMenuButtonActive(true);
 			RoomUIManager.Instance.SetFriendButton();
 			AdManager.Instance.ShowIconAd();
