@@ -15,12 +15,12 @@ public abstract class UIResizeImage : MonoBehaviour {
 
 	public static void GetResizeImageSize(UI2DSprite uiSprite)
 	{
-		double heightRatio = (double)width / (double)uiSprite.width;
-		double widthRatio = (double)height / (double)uiSprite.height;
+		double widthRatio = (double)width / (double)uiSprite.width;
+		double heightRatio = (double)height / (double)uiSprite.height;
 
 		// For example, a 280x140 sprite in a 140 box gives ratios 0.5 and 1. The smaller, 0.5,
 		// yields 140x70.
-		double ratio = heightRatio < widthRatio ? heightRatio : widthRatio;
+		double ratio = widthRatio < heightRatio ? widthRatio : heightRatio;
 
 		int resizeHeight = System.Convert.ToInt32(uiSprite.height * ratio);
 		int resizeWidth = System.Convert.ToInt32(uiSprite.width * ratio);
