@@ -74,9 +74,9 @@ public class TutorialWindowUIManager : GameUIManager {
 		bool check = SaveDataManager.CharacterData.GetFirstLvUpCompleted();
 		//チュートリアル表示
 		if(!check){
-			string messageTex2 = "进行回收和升级的话，可以累积金钱！\n不要无视我哟~\r\r\r\r\r";
+			string message = "进行回收和升级的话，可以累积金钱！\n不要无视我哟~\r\r\r\r\r";
 			NGUITools.SetActive(GameStateManager.Instance.messageWindow.gameObject,true);
-			MessageUIManager.Instance.messageText = messageTex2;
+			MessageUIManager.Instance.messageText = message;
 			MessageUIManager.Instance.btnDisable = false;
 			MessageUIManager.Instance.Init();
 			//前回の続き
