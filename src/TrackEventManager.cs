@@ -114,7 +114,7 @@ public class TrackEventManager : MonoBehaviour {
 	public void ShowNote(string noteName)
 	{
 		Dictionary<string,string> parameters = new Dictionary<string, string>();
-		parameters.Add("noteName",System.Convert.ToString(noteName));
+		parameters.Add("noteName",noteName);
 		FlurryAndroid.logEvent ("Show Note",parameters, false);
 	}
 
@@ -164,14 +164,14 @@ public class TrackEventManager : MonoBehaviour {
 	public void ClickShare(string snsName)
 	{
 		Dictionary<string,string> parameters = new Dictionary<string, string>();
-		parameters.Add("snsName",System.Convert.ToString(snsName));
+		parameters.Add("snsName",snsName);
 		FlurryAndroid.logEvent ("Click Share",parameters, false);
 	}
 	//シェア成功した回数（SNS別）
 	public void ShareComplete(string snsName)
 	{
 		Dictionary<string,string> parameters = new Dictionary<string, string>();
-		parameters.Add("snsName",System.Convert.ToString(snsName));
+		parameters.Add("snsName",snsName);
 		FlurryAndroid.logEvent ("Share Complete",parameters, false);
 	}
 
