@@ -83,7 +83,7 @@ public class Item : MonoBehaviour {
 				long theNewTime = System.DateTime.Now.Ticks;
 				// Ticks are 100 ns, so dividing by 10,000,000 gives seconds. With an interval of
 				// 600, an icon appears only after more than 600 seconds.
-				if((theNewTime - lastTime[i]) / 10000000 > generateItemExpIntervalTime&& isExpActive == false){
+				if((theNewTime - lastTime[i]) / System.TimeSpan.TicksPerSecond > generateItemExpIntervalTime&& isExpActive == false){
 					icon = Instantiate(pointIcon) as GameObject;
 					icon.transform.parent = transform;
 					icon.SetActive(true);

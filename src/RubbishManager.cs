@@ -127,7 +127,7 @@ public class RubbishManager : Manager
             long currentTime = System.DateTime.Now.Ticks; //減らして経過時間（秒）を計算
 
             //過去から現在までの差分/取得間隔 = 生成数 
-            generatedNumByTime = Mathf.RoundToInt((float)((currentTime - lastTime) / 10000000) / (float)generateRubbishInterval);
+            generatedNumByTime = Mathf.RoundToInt((float)((currentTime - lastTime) / System.TimeSpan.TicksPerSecond) / (float)generateRubbishInterval);
         }
         else
         {
