@@ -78,7 +78,7 @@ public class Item : MonoBehaviour {
 		// lastTime is indexed by IndexNum, so IndexNum has to be in the range 0 to 2. Any other
 		// value never spawns an icon.
 		long[] lastTime = SaveDataManager.ItemData.GetLastCollectItemTime();
-		for(int i= 0;i< 3;i++){
+		for(int i= 0;i< ItemManager.itemNumbers;i++){
 			if(i == IndexNum){
 				long theNewTime = System.DateTime.Now.Ticks;
 				// Ticks are 100 ns, so dividing by 10,000,000 gives seconds. With an interval of

@@ -19,11 +19,11 @@ namespace SaveDataManager
         }
 
         // スロット 3 つ分、空きは 0
-        public static int[] GetSettingItems() { return GetInts(eKey.SettingItems, 3); }
+        public static int[] GetSettingItems() { return GetInts(eKey.SettingItems, ItemManager.itemNumbers); }
         public static void SetSettingItems(int[] items) { SetArray(eKey.SettingItems, items); }
 
         // スロット 3 つ分の Ticks
-        public static long[] GetLastCollectItemTime() { return GetLongs(eKey.LastCollectItemTime, 3); }
+        public static long[] GetLastCollectItemTime() { return GetLongs(eKey.LastCollectItemTime, ItemManager.itemNumbers); }
 
         /// <summary>
         /// reset が true のスロットだけ時刻を ticks (省略時は現在時刻) にする。

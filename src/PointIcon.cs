@@ -111,8 +111,8 @@ public class PointIcon : MonoBehaviour {
 			{
 				// Only the slot at this item's IndexNum is saved true and the others false. An
 				// IndexNum outside 0-2 skips this branch entirely.
-				bool[] lastCollectTimes = new bool[3];
-				for (int i = 0; i < 3; i ++)
+				bool[] lastCollectTimes = new bool[ItemManager.itemNumbers];
+				for (int i = 0; i < ItemManager.itemNumbers; i ++)
 				{
 					if (i == item.IndexNum)
 					{

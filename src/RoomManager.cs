@@ -6,7 +6,7 @@ public class RoomManager : Manager
 
     [SerializeField] GameObject room;
     [SerializeField] Transform[] rubbishPoints = new Transform[20];
-    [SerializeField] Transform[] itemPoints = new Transform[3];
+    [SerializeField] Transform[] itemPoints = new Transform[ItemManager.itemNumbers];
     [SerializeField] Transform[] friendPoints = new Transform[1];
     [SerializeField] Transform[] exitPoints = new Transform[1];
     Animator roomAnimator;
