@@ -3,7 +3,7 @@ using System.Globalization;
 using UnityEngine;
 
 /// <summary>
-/// The host (DESIGN 6): loads Title, runs frames, then turns typed commands into taps and clicks and
+/// The host: loads Title, runs frames, then turns typed commands into taps and clicks and
 /// prints the screen after each. Prefs are saved at the end, so a second run continues the game.
 /// </summary>
 public static class Program

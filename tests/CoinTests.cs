@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using GS = GameStateManager.CurrentGameStates;
 
-/// <summary>Coins (jobs 12-13): the coin shop behind billing, free coins by sharing.</summary>
+/// <summary>Coins: the coin shop behind billing, free coins by sharing.</summary>
 public class CoinTests : GameTest, IDisposable
 {
     static int Coins { get { return CharacterData.GetCurrentCoins(); } }

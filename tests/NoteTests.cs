@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Key = SaveDataManager.SaveKeys.eKey;
 
-/// <summary>The note book (job 14): tabs, pages, locked and collected entries, new badges, details, story.</summary>
+/// <summary>The note book: tabs, pages, locked and collected entries, new badges, details, story.</summary>
 public class NoteTests : GameTest
 {
     static NoteItemUIManager Entry(string name) { return Find(name).GetComponent<NoteItemUIManager>(); }

@@ -7,7 +7,7 @@ using Utage;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>The small single-purpose components (job 25), each where the scenes or prefabs place it.</summary>
+/// <summary>The small single-purpose components, each where the scenes or prefabs place it.</summary>
 public class PartsTests : GameTest
 {
     /// <summary>Base characters of font size 20 (ruby scale 0.5: glyphs 10 wide) at the given x, under one ruby

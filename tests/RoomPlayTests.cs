@@ -4,7 +4,7 @@ using SaveDataManager;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Room play (jobs 3-7): rubbish, stage and skill level-ups, the sister, bonus coins.</summary>
+/// <summary>Room play: rubbish, stage and skill level-ups, the sister, bonus coins.</summary>
 public class RoomPlayTests : GameTest
 {
     static float Bar(string name) { return Find(name).GetComponent<UIProgressBar>().value; }

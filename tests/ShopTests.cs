@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using GS = GameStateManager.CurrentGameStates;
 
-/// <summary>Shop list, item shop and purchase, placing items, item exp and the generate-all ticket (DESIGN 8, jobs 8-11).</summary>
+/// <summary>Shop list, item shop and purchase, placing items, item exp and the generate-all ticket.</summary>
 public class ShopTests : GameTest
 {
     const long Second = 10000000;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's asset loading (Unity engine): builds prefabs and assets from Resources/<path>.json (DESIGN section 4).
+// Stand-in for Unity's asset loading (Unity engine): builds prefabs and assets from Resources/<path>.json.
 using System;
 using System.Collections;
 using System.Collections.Generic;
