@@ -65,9 +65,6 @@ public class RoomUIManager : GameUIManager
     
     public GameObject x2BadgeIcon;
 
-    /// <summary>
-    /// Sizes 8, 6 and 9 equal the None values of UILabels, UIProgressBars and UIMenuButtons.
-    /// </summary>
     public UILabel[] uiLabels = new UILabel[(int)UILabels.None];
     public UIProgressBar[] uiPrressBars = new UIProgressBar[(int)UIProgressBars.None];
     public UIButton[] uiButtons = new UIButton[(int)UIMenuButtons.None];
